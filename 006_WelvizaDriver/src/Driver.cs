@@ -1,4 +1,4 @@
-using Welviza.Driver.Core.Features;
+using static Welviza.Driver.Core.Features;
 using Welviza.Driver.Core;
 using System.Collections.Generic;
 
@@ -11,6 +11,9 @@ namespace Welviza.Driver
 	/// </summary>
 	public class Driver : Core.Base
 	{
+		private Core.IModel model;
+		private CommandType tipoComandoPredeterminado;
+		
 		/// <summary>
 		/// The model receives every call, so the whole facade depends on it; a null model makes
 		/// each member throw NullReferenceException. The default command type applies to every

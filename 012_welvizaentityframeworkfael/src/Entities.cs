@@ -4,7 +4,6 @@ using System.Collections.Generic;
 namespace welviza.entityframework.fael
 {
     using Welviza.Driver.Core;
-    using Welviza.Driver.Core.Base;
 
     using System.ComponentModel.DataAnnotations;
     using System.Runtime.CompilerServices;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
-using Welviza.Driver.Core.Base;
 using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
@@ -11,7 +10,7 @@ namespace welviza.entityframework.fael
     /// class, because MetadataType merges the two sets.
     /// </summary>
     [MetadataType(typeof(cliente_validation))]
-    public class cliente : Entity
+    public partial class cliente : Entity
     {
         #region constantes de clase
         public const string tableName = "cliente";
@@ -849,7 +848,7 @@ namespace welviza.entityframework.fael
     /// class.
     /// </summary>
     [MetadataType(typeof(emisor_validation))]
-    public class emisor : Entity
+    public partial class emisor : Entity
     {
         #region constantes de clase
         public const string tableName = "emisor";

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
-using Welviza.Driver.Core.Base;
 using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael

@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
 {
-    [MetadataType(typeof(cliente_validation))]
     public partial class cliente
     {
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
-using Welviza.Driver.Core.Base;
 
 namespace welviza.entityframework.fael {
     using System.ComponentModel.DataAnnotations;

@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
 {
-    [MetadataType(typeof(welviza.entityframework.fael.emisor_validation))]
     public partial class emisor
     {
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
-using Welviza.Driver.Core.Connection;
-using Welviza.Driver.Core.Base;
 using System.Reflection;
 
 namespace welviza.entityframework.fael

@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
-using Welviza.Driver.Core.Connection;
-using Welviza.Driver.Core.Base;
 using System.Reflection;
 using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
 {
 	[MetadataType(typeof(tipocambio_validations))]
-    public class tipocambio : Entity
+    public partial class tipocambio : Entity
     {
         public const string tableName = "tipocambio";
         public const int versionEntidad = 2;

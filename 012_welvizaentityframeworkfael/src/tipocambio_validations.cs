@@ -2,7 +2,6 @@ using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
 {
-    [MetadataType(typeof(welviza.entityframework.fael.tipocambio_validations))]
     public partial class tipocambio
     {
 
