@@ -1,5 +1,6 @@
 using System;
 using Welviza.Driver;
+using Welviza.Driver.Core;
 
 namespace welviza.engine.fael
 {

@@ -5,7 +5,6 @@ using welviza.engine.fael;
 using eConnections;
 using Welviza.Driver;
 using System.Windows.Forms;
-using System.Data.Entity;
 
 namespace welviza.ui.fael.session
 {

@@ -431,9 +431,9 @@ namespace welviza.ui.fael.session
                     // This reverses the export name: "X1 - Tienda.sqlite" gives NewFile "X1 -
                     // Tienda" and EmisorId "X1".
                     string NewFile = Path.GetFileName(ofd.FileName).Replace(".sqlite", "").Trim();
-                    // EmisorId is upper-cased, so "x1 - tienda.sqlite" restores into "X1.sqlite",
-                    // while the connection keeps the original casing.
-                    string EmisorId = NewFile.Split('-')[0].Trim().ToUpper();
+                    // EmisorId keeps the casing of the name, as delete and export use it, so
+                    // "x1 - tienda.sqlite" restores into "x1.sqlite".
+                    string EmisorId = NewFile.Split('-')[0].Trim();
 
                     // A file name without '-' is registered as "X1 - X1", so the prefix of the
                     // connection name still yields the same id and file.
