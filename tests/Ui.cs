@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace fael.Tests
+{
+    /// <summary>
+    /// Corre las pruebas de ventanas en un solo hilo de interfaz y contesta los diálogos modales
+    /// (formularios y MessageBox) que se abren mientras tanto.
+    /// </summary>
+    public static class Ui
+    {
+        private static readonly BlockingCollection<Action> cola = new BlockingCollection<Action>();
+        private static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> respuestas = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+        private static readonly HashSet<Form> atendidos = new HashSet<Form>();
+        public static readonly List<string> Mensajes = new List<string>();
+        /// <summary>Botón con el que se contestan los MessageBox (Sí, Aceptar…).</summary>
+        public static DialogResult RespuestaMensaje = DialogResult.Yes;
+
+        static Ui()
+        {
+            Thread hilo = new Thread(() =>
+            {
+                System.Windows.Forms.Timer reloj = new System.Windows.Forms.Timer { Interval = 100 };
+                reloj.Tick += (s, e) => Atender();
+                reloj.Start();
+                foreach (Action a in cola.GetConsumingEnumerable())
+                    a();
+            });
+            hilo.IsBackground = true;
+            hilo.SetApartmentState(ApartmentState.STA);
+            hilo.Start();
+        }
+
+        public static void Ejecutar(Action accion)
+        {
+            Exception error = null;
+            ManualResetEventSlim hecho = new ManualResetEventSlim();
+            cola.Add(() =>
+            {
+                try { accion(); }
+                catch (Exception e) { error = e; }
+                finally { lock (respuestas) respuestas.Clear(); hecho.Set(); }
+            });
+            if (!hecho.Wait(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("La ventana no terminó.");
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>La próxima vez que se abra un formulario T, corre la acción sobre él.</summary>
+        public static void Cuando<T>(Action<T> accion) where T : Form
+        {
+            lock (respuestas)
+                respuestas.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f is T, f => accion((T)f)));
+        }
+
+        public static void Cuando(string tipo, Action<Form> accion)
+        {
+            lock (respuestas)
+                respuestas.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f.GetType().Name == tipo, accion));
+        }
+
+        private static void Atender()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!f.Visible || atendidos.Contains(f))
+                    continue;
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    atendidos.Add(f);
+                    FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    lock (Mensajes) Mensajes.Add(texto == null ? f.Text : Convert.ToString(texto.GetValue(f)));
+                    Button boton = Controles<Button>(f).FirstOrDefault(b => b.DialogResult == RespuestaMensaje) ?? Controles<Button>(f).FirstOrDefault();
+                    f.BeginInvoke((Action)(() => { if (boton != null) boton.PerformClick(); else f.Close(); }));
+                    continue;
+                }
+                KeyValuePair<Func<Form, bool>, Action<Form>> r;
+                lock (respuestas)
+                {
+                    r = respuestas.FirstOrDefault(x => x.Key(f));
+                    if (r.Key == null)
+                        continue;
+                    respuestas.Remove(r);
+                }
+                atendidos.Add(f);
+                f.BeginInvoke((Action)(() => r.Value(f)));
+            }
+        }
+
+        public static IEnumerable<T> Controles<T>(Control c) where T : Control
+        {
+            foreach (Control h in c.Controls)
+            {
+                if (h is T)
+                    yield return (T)h;
+                foreach (T n in Controles<T>(h))
+                    yield return n;
+            }
+        }
+
+        public static T Control<T>(Control c, string nombre) where T : Control
+        {
+            return Controles<T>(c).First(x => x.Name == nombre);
+        }
+
+        public static void Clic(Control c, string boton)
+        {
+            Control<Button>(c, boton).PerformClick();
+        }
+
+        /// <summary>Corre un método privado del formulario (un manejador de menú, por ejemplo).</summary>
+        public static object Llamar(object o, string metodo, params object[] args)
+        {
+            return o.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+    }
+}
+
+namespace fael.Tests
+{
+    public static class UiDialogos
+    {
+        /// <summary>Contesta el próximo diálogo de archivo o carpeta con la ruta dada.</summary>
+        public static void ElegirRuta(string ruta)
+        {
+            Ui.Cuando("DialogForm", f =>
+            {
+                object dueno = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+                System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                if (dueno is FolderBrowserDialog)
+                {
+                    ((FolderBrowserDialog)dueno).SelectedPath = ruta;
+                    f.DialogResult = DialogResult.OK;
+                    return;
+                }
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(dueno)).Text = ruta;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", bf).GetValue(dueno)).PerformClick();
+            });
+        }
+    }
+}
