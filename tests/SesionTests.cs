@@ -147,3 +147,58 @@ namespace fael.Tests
         }
     }
 }
+
+namespace fael.Tests
+{
+    public class ConexionesGuardadasTests
+    {
+        static void Capturar(string nombre, string servidor)
+        {
+            Ui.Cuando("Form", f =>
+            {
+                Ui.Control<TextBox>(f, "txt0").Text = nombre;
+                Ui.Control<TextBox>(f, "txt1").Text = servidor;
+                Ui.Control<TextBox>(f, "txt4").Text = "/datos/" + nombre + ".fdb";
+                Ui.Clic(f, "btnAceptar");
+            });
+        }
+
+        static void Elegir(Form d, string nombre)
+        {
+            foreach (ListViewItem i in Ui.Control<ListView>(d, "lvConecciones").Items)
+                i.Selected = i.Text == nombre;
+        }
+
+        [Fact]
+        public void Conectar_AgregaEditaEliminaYElige()
+        {
+            string repo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fael_repo_" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(repo);
+            cMain main = new cMain("FaEl", repo, new password());
+            bool ok = false;
+            Ui.Ejecutar(() =>
+            {
+                Ui.Cuando("dlgConectar", d =>
+                {
+                    Capturar("Oficina", "10.0.0.1");
+                    Ui.Clic(d, "btnSetCnn");
+                    Capturar("Bodega", "servidor-bodega");
+                    Ui.Clic(d, "btnSetCnn");
+                    Elegir(d, "Oficina");
+                    Capturar("Oficina", "servidor-oficina");
+                    Ui.Clic(d, "btnEdit");
+                    Elegir(d, "Bodega");
+                    Ui.Clic(d, "btnDelete");
+                    Assert.Single(Ui.Control<ListView>(d, "lvConecciones").Items);
+                    Elegir(d, "Oficina");
+                    Ui.Clic(d, "btnConectar");
+                });
+                ok = main.conectar("", "");
+            });
+            Assert.True(ok);
+            Assert.Equal("servidor-oficina", main.Server);
+            Assert.Equal("/datos/Oficina.fdb", main.Database);
+            Assert.Equal(new[] { "Oficina" }, new cConections("FaEl", cConections.TypeDB.Firebird, repo).getNamesConection());
+        }
+    }
+}

@@ -150,8 +150,8 @@ namespace eConnections
                     dlg.Controls.Add(cajas[i]);
                 }
                 cajas[3].UseSystemPasswordChar = true;
-                Button aceptar = new Button { Text = "Aceptar", Left = 170, Top = 163, DialogResult = DialogResult.OK };
-                Button cancelar = new Button { Text = "Cancelar", Left = 250, Top = 163, DialogResult = DialogResult.Cancel };
+                Button aceptar = new Button { Name = "btnAceptar", Text = "Aceptar", Left = 170, Top = 163, DialogResult = DialogResult.OK };
+                Button cancelar = new Button { Name = "btnCancelar", Text = "Cancelar", Left = 250, Top = 163, DialogResult = DialogResult.Cancel };
                 dlg.Controls.Add(aceptar);
                 dlg.Controls.Add(cancelar);
                 dlg.AcceptButton = aceptar;
