@@ -15,12 +15,12 @@ INSERT INTO cfgMain (id, value) VALUES ('0x0012', 'Le enviamos su factura electr
 INSERT INTO cfgMain (id, value) VALUES ('0x0013', 'pruebas');
 INSERT INTO cfgMain (id, value) VALUES ('0x0014', 'qPQjBQWOYqC6/RENfoiVrR4/+B3lEWbyP1VUQOLCwaE=');
 INSERT INTO cfgMain (id, value) VALUES ('0x0015', 'matriz');
-INSERT INTO cfgMain (id, value) VALUES ('0x0016', '');
-INSERT INTO cfgMain (id, value) VALUES ('0x0017', '');
-INSERT INTO cfgMain (id, value) VALUES ('0x0018', '');
-INSERT INTO cfgMain (id, value) VALUES ('0x0019', 'Facturas');
+INSERT INTO cfgMain (id, value) VALUES ('0x0016', '30001000000500000001');
+INSERT INTO cfgMain (id, value) VALUES ('0x0017', 'SAT/EWE1709045U0.cer');
+INSERT INTO cfgMain (id, value) VALUES ('0x0018', 'SAT/EWE1709045U0.key');
+INSERT INTO cfgMain (id, value) VALUES ('0x0019', '');
 INSERT INTO cfgMain (id, value) VALUES ('0x0020', '');
-INSERT INTO cfgMain (id, value) VALUES ('0x0021', '');
+INSERT INTO cfgMain (id, value) VALUES ('0x0021', 'T2ivaUU1jebGojGLKEH1lw==');
 INSERT INTO cfgMain (id, value) VALUES ('0x0022', '1');
 INSERT INTO cfgMain (id, value) VALUES ('0x0023', '1');
 INSERT INTO cfgMain (id, value) VALUES ('0x0024', '1');

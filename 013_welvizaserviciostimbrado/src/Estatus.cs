@@ -6,6 +6,6 @@ namespace welviza.servicios.timbrado
     /// </summary>
     public enum Estatus
     {
-        Pendiente, Cancelado, Rechazado
+        Pendiente, Cancelado, Rechazado, NoCancelado
     } 
 }

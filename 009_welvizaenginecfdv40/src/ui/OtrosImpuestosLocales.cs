@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Welviza.Driver.Core.Helpers;
 
 namespace welviza.engine.cfdv40.ui
 {

@@ -177,9 +177,9 @@ namespace welviza.servicios.timbrado.Cfdi40
             // A new result object is made on every call, replacing the previous cancellation's
             // outcome.
             this.resultCancelation = new resultCancelation();
-            // The engine status is parsed by name, so this enum's member names must match the
+            // The engine status is parsed by name into this enum, so its member names must match the
             // engine's Estatus names exactly or Enum.Parse throws.
-            this.resultCancelation.estatus = (welviza.servicios.timbrado.Estatus) System.Enum.Parse(typeof(welviza.engine.cfdv40.Estatus), cfdv40.resultCancel.estatus.ToString());
+            this.resultCancelation.estatus = (welviza.servicios.timbrado.Estatus) System.Enum.Parse(typeof(welviza.servicios.timbrado.Estatus), cfdv40.resultCancel.estatus.ToString());
             this.resultCancelation.message = cfdv40.resultCancel.message;
 
             return result;
