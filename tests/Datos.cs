@@ -14,6 +14,14 @@ namespace fael.Tests
     public static class Datos
     {
         public static string Carpeta => AppDomain.CurrentDomain.BaseDirectory;
+
+        static Datos()
+        {
+            // Las rutas relativas de la configuración (SAT/…) son relativas a la carpeta del programa.
+            Environment.CurrentDirectory = Carpeta;
+            welviza.engine.fael.cConfig.pathrepository = Carpeta;
+            welviza.engine.fael.cConfig.TipoBD = eConnections.cConections.TypeDB.SQLite;
+        }
         public static string Consultas => Path.Combine(Carpeta, "Sys_Data", "queries.xml");
         public static string Comandos => Path.Combine(Carpeta, "Sys_Data", "commands.sql");
 
