@@ -267,7 +267,7 @@ namespace eReporting.Viewer.Reporting
                                     viewEngine = null;
                                     Application.DoEvents();
                                     return true;
-                                case 3: // error
+                                case -1: // error
                                     this.stLastError = this.stLastError = viewEngine.stLastError;
                                     viewEngine = null;
                                     Application.DoEvents();

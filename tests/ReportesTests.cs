@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using eReporting.Viewer.Reporting;
+using welviza.engine;
+using welviza.engine.cfdv40;
+using welviza.engine.fael;
+using welviza.entityframework.fael;
+using Welviza.Driver;
+using Welviza.Driver.Core;
+using Xunit;
+
+namespace fael.Tests
+{
+    public class ReportesTests
+    {
+        internal static string TextoPdf(string pdf)
+        {
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string texto = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return texto;
+        }
+
+        internal static string Carpeta()
+        {
+            string c = Path.Combine(Path.GetTempPath(), "fael_rep_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(c);
+            return c;
+        }
+
+        /// <summary>Un CFDI sellado con un timbre agregado a mano.</summary>
+        static string XmlTimbrado(Driver driver, GlobalConfig global, out int pk)
+        {
+            cfd2 cfd = CfdiTests.Factura(driver, 2);
+            pk = cfd.sys_pk;
+            Comprobante c = new Comprobante();
+            cComprobante.CreateComprobante(c, cfd, CfdiTests.Emisor(driver), CfdiTests.Cliente(driver, 2), "MXN", 1, global, 2, driver);
+            string archivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(CfdiTests.Motor(global).GenerarXML(c, archivo));
+            XmlElement comp = doc.CreateElement("cfdi", "Complemento", docfd.NsCfdi);
+            XmlElement tfd = doc.CreateElement("tfd", "TimbreFiscalDigital", docfd.NsTfd);
+            tfd.SetAttribute("Version", "1.1"); tfd.SetAttribute("UUID", "ABCDEF12-3456-7890-ABCD-EF1234567890");
+            tfd.SetAttribute("FechaTimbrado", "2026-03-02T10:16:00"); tfd.SetAttribute("SelloCFD", c.Sello);
+            tfd.SetAttribute("NoCertificadoSAT", "30001000000500009999"); tfd.SetAttribute("SelloSAT", "c2F0");
+            comp.AppendChild(tfd);
+            doc.DocumentElement.AppendChild(comp);
+            return doc.OuterXml;
+        }
+
+        [Fact]
+        public void Factura_SeExportaAPdfConUUIDYTotal()
+        {
+            Driver driver = Datos.Base();
+            GlobalConfig global = new GlobalConfig(driver, new password(), "");
+            int pk;
+            string xml = XmlTimbrado(driver, global, out pk);
+            Parameters pars = new Parameters();
+            pars.Add("pNota", "Entrega en almacén");
+            pars.Add("pBG", "-12156236"); pars.Add("pFC", "-1"); pars.Add("pSimbolo", "$"); pars.Add("pHidden", false);
+            string carpeta = Carpeta();
+            cReport rpt = new cReport(driver);
+            Assert.True(rpt.EjecutarReporte(cConfig.RutaFormatoXML("4.0", "", false), cReport.Action.SaveAS, pk, pars, "EWE1709045U0-A7", carpeta, null, "", xml), rpt.stLastError);
+            string texto = TextoPdf(carpeta + "EWE1709045U0-A7.pdf");
+            Assert.Contains("ABCDEF12-3456-7890-ABCD-EF1234567890", texto);
+            Assert.Contains("$436.00", texto);
+            Assert.Contains("Entrega en almacén", texto);
+            Assert.Contains("Artículo E001", texto);
+        }
+
+        [Fact]
+        public void Reporte_ConDialogoPasaElParametroDelScript()
+        {
+            string paquete = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".erpt");
+            using (ZipArchive zip = ZipFile.Open(paquete, ZipArchiveMode.Create))
+            {
+                Agregar(zip, "reporte.xml", "<Reporte><Bloque Alto=\"10\"><Texto X=\"0\" Y=\"0\" W=\"150\" H=\"5\" Valor=\"Valor elegido: {pElegido}\"/></Bloque></Reporte>");
+                Agregar(zip, "dialog.xml", "<Dialogos><Dialogo1><Text>Parámetros</Text><FontName>DejaVu Sans</FontName><FontSize>8</FontSize><OnOK>aceptar()</OnOK></Dialogo1>"
+                    + "<Controls><Control><Type>Label</Type><Name>lblValor</Name><Text>Sucursal Norte</Text><Location>10,10</Location><Size>200,20</Size><FontName>DejaVu Sans</FontName><FontSize>8</FontSize></Control></Controls></Dialogos>");
+                Agregar(zip, "functions.js", "function aceptar() { eRuntime.AddParameter('pElegido', eRuntime.GetValueControl('lblValor')); return true; }");
+            }
+            string carpeta = Carpeta();
+            bool ok = false;
+            cReport rpt = new cReport(Datos.Base());
+            Ui.Ejecutar(() =>
+            {
+                Ui.Cuando("Dialog", d => Ui.Controles<Button>(d).First(b => b.Text == "&Aceptar").PerformClick());
+                ok = rpt.EjecutarReporte(paquete, cReport.Action.SaveAS, 0, new Parameters(), "dialogo", carpeta);
+            });
+            Assert.True(ok, rpt.stLastError);
+            Assert.Contains("Valor elegido: Sucursal Norte", TextoPdf(carpeta + "dialogo.pdf"));
+        }
+
+        static void Agregar(ZipArchive zip, string nombre, string texto)
+        {
+            using (StreamWriter w = new StreamWriter(zip.CreateEntry(nombre).Open(), new UTF8Encoding(false)))
+                w.Write(texto);
+        }
+
+        [Fact]
+        public void PlantillaFaltante_SeReportaEnStLastError()
+        {
+            cReport rpt = new cReport(Datos.Base());
+            Assert.False(rpt.EjecutarReporte(Path.Combine(Path.GetTempPath(), "no_existe.erpt"), cReport.Action.SaveAS, 1, null, "x", Carpeta()));
+            Assert.False(string.IsNullOrEmpty(rpt.stLastError));
+        }
+    }
+}
