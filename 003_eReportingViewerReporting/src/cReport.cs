@@ -109,7 +109,10 @@ namespace eReporting.Viewer.Reporting
             ShowReport, //0
             Print, //1
             SaveAS, //2
-            ShowInContainer //3
+            ShowInContainer, //3
+            preview = ShowReport,
+            show = ShowInContainer,
+            export = SaveAS
         };
 
         /// <summary>

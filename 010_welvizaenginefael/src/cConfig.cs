@@ -21,6 +21,10 @@ namespace welviza.engine.fael
             NotaCredito = 3,
             Pago = 4,
             Cancelaciones = 98,
+            Comprobante = Ingreso,
+            Cartaporte = CartaPorte,
+            CFDIPagos = Pago,
+            cancelaciones = Cancelaciones
         }
 
         public enum TipoCartaPorte

@@ -105,7 +105,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
             this.dtgFacturas.MasterGridViewTemplate.AutoExpandGroups = true;
             // With version 3.2 configured, the payment receipt button is hidden. With any other
             // version, the payment account column is hidden instead.
-            if (this.GlobalConfig.Version == welviza.engine.sat.engine.GetEnumDescription(welviza.engine.fael.cConfig.VersionCFD.V32))
+            if (this.GlobalConfig.Version == cFunctions.GetDescription(welviza.engine.fael.cConfig.VersionCFD.Version32))
                 this.btnComprobantePago.Visible = false;
             else
                 this.dtgFacturas.Columns["numerocuentapago"].IsVisible = false;
@@ -228,7 +228,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
             {
                 return true;
             }
-            set{this.AllowExport = value;}
+            set { }
         }
         // iMethods
         public bool controlAdd(welviza.engine.fael.cConfig.TipoCFDI tipo)
@@ -1003,7 +1003,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                 bool isTemporal = false;
                 //  Obtener el path que del xml 
                 string file = this.FileXML(out isTemporal);
-                servicios.timbrado.v40.v40 timbrado = new servicios.timbrado.v40.v40(welviza.engine.fael.cConfig.pathrepository+"\\SAT", GlobalConfig.RutaFacturas, GlobalConfig.RutaCertificado, GlobalConfig.RutaKey, GlobalConfig.ContraseniaPrivateKey, welviza.engine.fael.cConfig.pathrepository, GlobalConfig.ServidorTimbrado, welviza.engine.fael.cConfig.FromApp);
+                servicios.timbrado.Cfdi40.StampingService timbrado = new servicios.timbrado.Cfdi40.StampingService(welviza.engine.fael.cConfig.pathrepository+"\\SAT", GlobalConfig.RutaFacturas, GlobalConfig.RutaCertificado, GlobalConfig.RutaKey, GlobalConfig.ContraseniaPrivateKey, welviza.engine.fael.cConfig.pathrepository, GlobalConfig.ServidorTimbrado, welviza.engine.fael.cConfig.FromApp);
                 this.SetMessage("Iniciando conexión con servidor remoto.");
                 this.SetMessage("Generando Timbre Fiscal Digital");
                 // The service receives the row's date, the XML path, the emisor and receptor RFCs,
@@ -1254,7 +1254,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                     cFunctions.msg("No se ha indicado la contraseña del certificado.", MessageBoxIcon.Information);
                     return;
                 }
-                servicios.timbrado.v40.v40 doCFD= new servicios.timbrado.v40.v40(welviza.engine.fael.cConfig.pathrepository + "\\SAT", GlobalConfig.RutaFacturas, GlobalConfig.RutaCertificado, "0x0018", GlobalConfig.ContraseniaPrivateKey, welviza.engine.fael.cConfig.pathrepository, GlobalConfig.ServidorTimbrado,welviza.engine.fael.cConfig.FromApp);
+                servicios.timbrado.Cfdi40.StampingService doCFD= new servicios.timbrado.Cfdi40.StampingService(welviza.engine.fael.cConfig.pathrepository + "\\SAT", GlobalConfig.RutaFacturas, GlobalConfig.RutaCertificado, GlobalConfig.RutaKey, GlobalConfig.ContraseniaPrivateKey, welviza.engine.fael.cConfig.pathrepository, GlobalConfig.ServidorTimbrado,welviza.engine.fael.cConfig.FromApp);
                 string xmlCFDI = this.dtgFacturas.CurrentRow.Cells["xmlcfdi64"].Value.ToString();
                 Cursor.Current = Cursors.WaitCursor;
                 Parameters pars = new Parameters();
