@@ -50,7 +50,7 @@ namespace welviza.ui.fael.session
             lblInfo.Size = new System.Drawing.Size(420, 30);
             lblInfo.Text = "Indique los datos fiscales del nuevo emisor; se creará su base de datos.";
             lblRFC.Location = new System.Drawing.Point(12, 48);
-            lblRFC.Size = new System.Drawing.Size(100, 13);
+            lblRFC.AutoSize = true;
             lblRFC.Text = "&RFC:";
             txtRFC.CharacterCasing = CharacterCasing.Upper;
             txtRFC.Location = new System.Drawing.Point(130, 45);
@@ -59,7 +59,7 @@ namespace welviza.ui.fael.session
             txtRFC.Size = new System.Drawing.Size(150, 20);
             txtRFC.TabIndex = 0;
             lblNombre.Location = new System.Drawing.Point(12, 78);
-            lblNombre.Size = new System.Drawing.Size(110, 13);
+            lblNombre.AutoSize = true;
             lblNombre.Text = "&Nombre o razón social:";
             txtNombre.Location = new System.Drawing.Point(130, 75);
             txtNombre.MaxLength = 254;
@@ -67,7 +67,7 @@ namespace welviza.ui.fael.session
             txtNombre.Size = new System.Drawing.Size(300, 20);
             txtNombre.TabIndex = 1;
             lblRegimen.Location = new System.Drawing.Point(12, 108);
-            lblRegimen.Size = new System.Drawing.Size(110, 13);
+            lblRegimen.AutoSize = true;
             lblRegimen.Text = "Régimen &fiscal:";
             cmbRegimen.DropDownStyle = ComboBoxStyle.DropDownList;
             cmbRegimen.Location = new System.Drawing.Point(130, 105);
@@ -75,7 +75,7 @@ namespace welviza.ui.fael.session
             cmbRegimen.Size = new System.Drawing.Size(300, 21);
             cmbRegimen.TabIndex = 2;
             lblCP.Location = new System.Drawing.Point(12, 138);
-            lblCP.Size = new System.Drawing.Size(110, 13);
+            lblCP.AutoSize = true;
             lblCP.Text = "Código &postal:";
             txtCP.Location = new System.Drawing.Point(130, 135);
             txtCP.MaxLength = 5;

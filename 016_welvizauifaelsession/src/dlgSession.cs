@@ -32,14 +32,14 @@ namespace welviza.ui.fael.session
             btnCancelar = new Button();
             SuspendLayout();
             lblUsuario.Location = new System.Drawing.Point(12, 18);
-            lblUsuario.Size = new System.Drawing.Size(80, 13);
+            lblUsuario.AutoSize = true;
             lblUsuario.Text = "&Usuario:";
             txtUsuario.Location = new System.Drawing.Point(100, 15);
             txtUsuario.Name = "txtUsuario";
             txtUsuario.Size = new System.Drawing.Size(180, 20);
             txtUsuario.TabIndex = 0;
             lblContrasenia.Location = new System.Drawing.Point(12, 48);
-            lblContrasenia.Size = new System.Drawing.Size(80, 13);
+            lblContrasenia.AutoSize = true;
             lblContrasenia.Text = "&Contraseña:";
             txtContrasenia.Location = new System.Drawing.Point(100, 45);
             txtContrasenia.Name = "txtContrasenia";

@@ -528,10 +528,10 @@ namespace Telerik.WinControls.UI
                     filtro.CreateCells(grid);
                     for (int i = 0; i < columnas.Count; i++)
                     {
-                        filtro.Cells[i] = new DataGridViewTextBoxCell();
+                        bool texto = !(columnas[i] is GridViewCheckBoxColumn);
                         FilterDescriptor f = filtros.FirstOrDefault(x => x.FieldName == columnas[i].Campo);
-                        filtro.Cells[i].Value = f == null ? "" : f.Value;
-                        filtro.Cells[i].ReadOnly = !columnas[i].AllowFiltering;
+                        filtro.Cells[i].Value = !texto ? (object)false : f == null ? "" : f.Value;
+                        filtro.Cells[i].ReadOnly = !texto || !columnas[i].AllowFiltering;
                     }
                     filtro.DefaultCellStyle.BackColor = Color.LightYellow;
                     filtro.Frozen = true;
@@ -552,9 +552,9 @@ namespace Telerik.WinControls.UI
                         string llave = string.Join("\u0001", clave.Take(nivel + 1));
                         DataGridViewRow encabezado = new DataGridViewRow();
                         encabezado.CreateCells(grid);
-                        encabezado.Cells[0] = new DataGridViewTextBoxCell();
-                        encabezado.Cells[0].Value = new string(' ', nivel * 3) + (colapsados.Contains(llave) ? "+ " : "- ") + string.Format(g.Formato, g.SelectFields[0].FieldName, Columns[g.SelectFields[0].FieldName] == null ? clave[nivel] : Columns[g.SelectFields[0].FieldName].Texto(info.Leer(g.SelectFields[0].FieldName)));
-                        encabezado.Cells[0].Tag = llave;
+                        int celda = Math.Max(0, columnas.FindIndex(c => !(c is GridViewCheckBoxColumn)));
+                        encabezado.Cells[celda].Value = new string(' ', nivel * 3) + (colapsados.Contains(llave) ? "+ " : "- ") + string.Format(g.Formato, g.SelectFields[0].FieldName, Columns[g.SelectFields[0].FieldName] == null ? clave[nivel] : Columns[g.SelectFields[0].FieldName].Texto(info.Leer(g.SelectFields[0].FieldName)));
+                        encabezado.Tag = llave;
                         encabezado.DefaultCellStyle.BackColor = SystemColors.ControlLight;
                         encabezado.DefaultCellStyle.Font = new Font(Font, FontStyle.Bold);
                         grid.Rows.Add(encabezado);
@@ -673,9 +673,9 @@ namespace Telerik.WinControls.UI
             if (e.RowIndex < 0)
                 return;
             DataGridViewRow r = grid.Rows[e.RowIndex];
-            if (r.Cells[0].Tag is string)
+            if (r.Tag is string)
             {
-                string llave = (string)r.Cells[0].Tag;
+                string llave = (string)r.Tag;
                 if (!colapsados.Remove(llave)) colapsados.Add(llave);
                 Reconstruir();
                 return;
