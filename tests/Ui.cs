@@ -92,7 +92,19 @@ namespace fael.Tests
                     respuestas.Remove(r);
                 }
                 atendidos.Add(f);
+                f.VisibleChanged += Oculto;
                 f.BeginInvoke((Action)(() => r.Value(f)));
+            }
+        }
+
+        /// <summary>Un formulario que se oculta puede volver a mostrarse y contestarse otra vez.</summary>
+        private static void Oculto(object sender, EventArgs e)
+        {
+            Form f = (Form)sender;
+            if (!f.Visible)
+            {
+                atendidos.Remove(f);
+                f.VisibleChanged -= Oculto;
             }
         }
 
@@ -117,6 +129,43 @@ namespace fael.Tests
             Control<Button>(c, boton).PerformClick();
         }
 
+        /// <summary>Un botón o menú de las barras (ToolStrip) del control, por nombre.</summary>
+        public static ToolStripItem Item(Control c, string nombre)
+        {
+            foreach (ToolStrip barra in Controles<ToolStrip>(c))
+            {
+                ToolStripItem i = Buscar(barra.Items, nombre);
+                if (i != null)
+                    return i;
+            }
+            throw new ArgumentException("No existe " + nombre);
+        }
+
+        private static ToolStripItem Buscar(ToolStripItemCollection items, string nombre)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                if (i.Name == nombre)
+                    return i;
+                ToolStripDropDownItem d = i as ToolStripDropDownItem;
+                ToolStripItem h = d == null ? null : Buscar(d.DropDownItems, nombre);
+                if (h != null)
+                    return h;
+            }
+            return null;
+        }
+
+        public static void Menu(Control c, string nombre)
+        {
+            Item(c, nombre).PerformClick();
+        }
+
+        /// <summary>Un campo privado del objeto.</summary>
+        public static T Campo<T>(object o, string nombre)
+        {
+            return (T)o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
         /// <summary>Corre un método privado del formulario (un manejador de menú, por ejemplo).</summary>
         public static object Llamar(object o, string metodo, params object[] args)
         {
@@ -136,6 +185,12 @@ namespace fael.Tests
             {
                 object dueno = f.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
                 System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                if (dueno is ColorDialog)
+                {
+                    ((ColorDialog)dueno).Color = System.Drawing.Color.FromArgb(Convert.ToInt32(ruta));
+                    f.DialogResult = DialogResult.OK;
+                    return;
+                }
                 if (dueno is FolderBrowserDialog)
                 {
                     ((FolderBrowserDialog)dueno).SelectedPath = ruta;

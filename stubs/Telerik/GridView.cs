@@ -737,7 +737,8 @@ namespace Telerik.WinControls.UI
 
         private void PintarGrupos()
         {
-            panelGrupos.Controls.Clear();
+            foreach (Control c in panelGrupos.Controls.Cast<Control>().ToList())
+                c.Dispose();
             if (MasterGridViewTemplate.GroupByExpressions.Count == 0)
                 panelGrupos.Controls.Add(new Label { AutoSize = true, Text = "Clic derecho en el encabezado de una columna para agrupar por ella.", ForeColor = SystemColors.GrayText, Margin = new Padding(3, 6, 3, 0) });
             foreach (GridGroupByExpression g in MasterGridViewTemplate.GroupByExpressions.ToList())
