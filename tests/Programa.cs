@@ -60,7 +60,9 @@ namespace fael.Tests
             if (proceso != null && !proceso.HasExited)
                 return;
             Puerto = 18090;
-            proceso = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Datos.Carpeta, "servers.exe") + "\" " + Puerto) { UseShellExecute = false, RedirectStandardOutput = true });
+            proceso = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Datos.Carpeta, "servers.exe") + "\" -e " + Puerto) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            proceso.OutputDataReceived += (s, e) => { };
+            proceso.BeginOutputReadLine();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { proceso.Kill(); } catch (Exception) { } };
             for (int i = 0; i < 100; i++)
             {

@@ -3,7 +3,7 @@
 //   y el certificado; agrega un TimbreFiscalDigital 1.1 firmado con su propio certificado) y atiende
 //   las solicitudes de cancelación con el estado de cada UUID que timbró;
 // - la API web de Suite, bajo /api/: guardarconcepto y guardarcliente (guarda por SysGuid).
-// Uso: mono servers.exe [puerto] [usuario] [contraseña] [sucursal]
+// Uso: mono servers.exe [-e] [puerto] [usuario] [contraseña] [sucursal]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,8 +53,12 @@ namespace servers
             llave = PrivateKeyFactory.CreateKey(File.ReadAllBytes(Path.Combine(carpeta, "pac.key")));
         }
 
-        public static void Main(string[] args)
+        public static void Main(string[] opciones)
         {
+            // Con -e termina cuando se cierra su entrada estándar (cuando termina quien lo arrancó).
+            if (opciones.Contains("-e"))
+                new System.Threading.Thread(() => { Console.In.ReadToEnd(); Environment.Exit(0); }) { IsBackground = true }.Start();
+            string[] args = opciones.Where(a => a != "-e").ToArray();
             int puerto = args.Length > 0 ? int.Parse(args[0]) : 8090;
             Servidor s = new Servidor(args.Length > 1 ? args[1] : "pruebas", args.Length > 2 ? args[2] : "pruebas123", args.Length > 3 ? args[3] : "matriz", AppDomain.CurrentDomain.BaseDirectory);
             HttpListener http = new HttpListener();
