@@ -20,6 +20,7 @@ namespace fael.Tests
             Assert.Equal("4.0", global.Version);
             Assert.Equal(1, global.Emisor);
             Assert.Equal("pruebas123", global.TimbrePWD);
+            Assert.Equal("correo", global.PWD);
 
             Assert.True(global.save("0x0099", "nuevo"), global.stLastError);
             Assert.Equal("nuevo", global.GetValue("0x0099"));
@@ -68,7 +69,7 @@ namespace fael.Tests
             using (Smtp smtp = new Smtp())
             {
                 Mail mi = new Mail();
-                Assert.True(mi.ConfigurarSMTP("facturas@example.com", "", "127.0.0.1", smtp.Puerto, false, false), mi.stLastError);
+                Assert.True(mi.ConfigurarSMTP("facturas@example.com", "correo", "127.0.0.1", smtp.Puerto, false, false), mi.stLastError);
                 Assert.True(mi.send("cliente@example.com", "facturas@example.com", "", "Factura A1", "Su factura", false, "", MailPriority.Normal, new[] { adjunto }), mi.stLastError);
                 string recibido = smtp.Recibido(Path.GetFileName(adjunto));
                 Assert.Contains("Subject: Factura A1", recibido);

@@ -47,7 +47,7 @@ namespace fael.Tests
         }
     }
 
-    /// <summary>El sustituto del PAC y de Suite (stubs/servers) en el puerto de App.config de las pruebas.</summary>
+    /// <summary>El sustituto del PAC y de Suite (stubs/servers) en el puerto de la configuración de la base y de App.config.</summary>
     public static class Servidores
     {
         private static Process proceso;
@@ -59,7 +59,7 @@ namespace fael.Tests
         {
             if (proceso != null && !proceso.HasExited)
                 return;
-            Puerto = 18090;
+            Puerto = 8090;
             proceso = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Datos.Carpeta, "servers.exe") + "\" -e " + Puerto) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             proceso.OutputDataReceived += (s, e) => { };
             proceso.BeginOutputReadLine();

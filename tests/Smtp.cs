@@ -17,9 +17,10 @@ namespace fael.Tests
         private readonly StringBuilder salida = new StringBuilder();
         public int Puerto { get; }
 
-        public Smtp()
+        /// <param name="puerto">0 para uno libre; 2525 es el de la configuración de la base.</param>
+        public Smtp(int puerto = 0)
         {
-            Puerto = PuertoLibre();
+            Puerto = puerto == 0 ? PuertoLibre() : puerto;
             proceso = Process.Start(new ProcessStartInfo("python3", "-u -m smtpd -n -c DebuggingServer 127.0.0.1:" + Puerto)
             {
                 UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true

@@ -50,7 +50,7 @@ namespace fael.Tests
                 finally { lock (respuestas) respuestas.Clear(); hecho.Set(); }
             });
             if (!hecho.Wait(TimeSpan.FromSeconds(60)))
-                throw new TimeoutException("La ventana no terminó.");
+                throw new TimeoutException("La ventana no terminó. Abiertas: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + "(" + f.Visible + ")")) + ". Mensajes: " + string.Join(" | ", Mensajes));
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }

@@ -8,7 +8,7 @@ INSERT INTO cfgMain (id, value) VALUES ('0x0005', '0');
 INSERT INTO cfgMain (id, value) VALUES ('0x0006', '127.0.0.1');
 INSERT INTO cfgMain (id, value) VALUES ('0x0007', '2525');
 INSERT INTO cfgMain (id, value) VALUES ('0x0008', 'facturas@example.com');
-INSERT INTO cfgMain (id, value) VALUES ('0x0009', '');
+INSERT INTO cfgMain (id, value) VALUES ('0x0009', 'WHvyB0gJ+gA=');
 INSERT INTO cfgMain (id, value) VALUES ('0x0010', '0');
 INSERT INTO cfgMain (id, value) VALUES ('0x0011', 'Envío de factura electrónica');
 INSERT INTO cfgMain (id, value) VALUES ('0x0012', 'Le enviamos su factura electrónica en PDF y XML.');

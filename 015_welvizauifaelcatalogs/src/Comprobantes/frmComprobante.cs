@@ -992,11 +992,12 @@ namespace welviza.ui.fael.catalogs.Comprobantes
             // errors go to the dlgView window, not to message boxes.
             try
             {
-                // The progress window runs on its own thread and is started before any work.
-                // SetMessage and ViewFinish have no other window to post to.
+                // The progress window runs on its own thread and is started, and waited for,
+                // before any work. SetMessage and ViewFinish have no other window to post to.
                 System.Threading.Thread t;
                 t = new System.Threading.Thread(new System.Threading.ThreadStart(ViewMessage));
                 t.Start();
+                while (t.IsAlive && this.View == null) System.Threading.Thread.Sleep(20);
                 cfd2 cfd = new cfd2();
                 if (!this.driver.Load(cfd, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value)))
                     throw new ArgumentException("Error al cargar CFD." + Environment.NewLine + this.driver.LastError);

@@ -13,6 +13,7 @@ namespace welviza.ui.fael.catalogs
         private readonly ListBox lstMensajes = new ListBox();
         private readonly Button btnCerrar = new Button();
         private bool terminado;
+        private readonly System.Collections.Generic.List<Action> pendientes = new System.Collections.Generic.List<Action>();
 
         public dlgView()
         {
@@ -34,6 +35,39 @@ namespace welviza.ui.fael.catalogs
             Controls.Add(lstMensajes);
             Controls.Add(btnCerrar);
             FormClosing += (s, e) => e.Cancel = !terminado && e.CloseReason == CloseReason.UserClosing;
+        }
+
+        /// <summary>
+        /// Como Control.Invoke, pero lo que llega antes de que exista la ventana (se muestra en otro
+        /// hilo) se guarda y se corre en cuanto se crea.
+        /// </summary>
+        public new object Invoke(Delegate method, params object[] args)
+        {
+            lock (pendientes)
+            {
+                if (!IsHandleCreated)
+                {
+                    pendientes.Add(() => method.DynamicInvoke(args));
+                    return null;
+                }
+            }
+            return base.Invoke(method, args);
+        }
+
+        public new object Invoke(Delegate method)
+        {
+            return Invoke(method, new object[0]);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            lock (pendientes)
+            {
+                foreach (Action a in pendientes)
+                    BeginInvoke(a);
+                pendientes.Clear();
+            }
         }
 
         /// <summary>Agrega un mensaje al avance.</summary>
