@@ -68,9 +68,14 @@ namespace fael.Tests
         /// <summary>Hace actual la fila del comprobante en la cuadrícula.</summary>
         public static void Elegir(RadGridView g, int sysPk)
         {
+            Elegir(g, "sys_pk", sysPk.ToString());
+        }
+
+        public static void Elegir(RadGridView g, string columna, string valor)
+        {
             DataGridView dg = Ui.Controles<DataGridView>(g).First();
             var filas = Ui.Campo<System.Collections.Generic.Dictionary<DataGridViewRow, GridViewRowInfo>>(g, "porFila");
-            DataGridViewRow fila = filas.First(p => Convert.ToInt32(p.Value.Cells["sys_pk"].Value) == sysPk).Key;
+            DataGridViewRow fila = filas.First(p => Convert.ToString(p.Value.Cells[columna].Value) == valor).Key;
             dg.CurrentCell = fila.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
             fila.Selected = true;
         }

@@ -124,9 +124,14 @@ namespace fael.Tests
             return Controles<T>(c).First(x => x.Name == nombre);
         }
 
+        /// <summary>Oprime el botón; si está en una pestaña que no se ve, primero la elige.</summary>
         public static void Clic(Control c, string boton)
         {
-            Control<Button>(c, boton).PerformClick();
+            Button b = Control<Button>(c, boton);
+            for (Control p = b.Parent; p != null; p = p.Parent)
+                if (p is TabPage)
+                    ((TabControl)p.Parent).SelectedTab = (TabPage)p;
+            b.PerformClick();
         }
 
         /// <summary>Un botón o menú de las barras (ToolStrip) del control, por nombre.</summary>
