@@ -112,3 +112,72 @@ namespace fael.Tests
         }
     }
 }
+
+namespace fael.Tests
+{
+    using welviza.ui.fael.catalogs.Comprobantes;
+    using eReporting.Viewer.Reporting.Reader;
+
+    public class ImpresionTests
+    {
+        /// <summary>Los textos de las páginas que armó el lector.</summary>
+        static string Textos(ctrlReader lector)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (object pagina in Ui.Campo<System.Collections.IList>(lector, "Paginas"))
+                foreach (object el in Ui.Campo<System.Collections.IList>(pagina, "Elementos"))
+                    sb.AppendLine(Ui.Campo<string>(el, "Texto"));
+            return sb.ToString();
+        }
+
+        [Fact]
+        public void Lista_VistaPreviaExportaYEnviaPorCorreo()
+        {
+            Servidores.Iniciar();
+            LocalConfig local = new LocalConfig(new password());
+            local.ViewReport = 1;
+            local.ShowEmail = 1;
+            local.Save();
+            using (Smtp smtp = new Smtp(2525))
+                Principal.Abrir(f =>
+                {
+                    Driver driver = Principal.Base();
+                    frmComprobante fc = Principal.Documento<frmComprobante>(f);
+                    string xml;
+                    cfd2 cfd = TimbradoTests.Sellada(driver, 2, out xml);
+                    TimbradoTests.Timbrar(fc, cfd.sys_pk);
+                    string uuid = TimbradoTests.Leer(cfd.sys_pk).folioSAT;
+                    fc.update();
+                    Principal.Elegir(Principal.Lista(fc), cfd.sys_pk);
+                    SplitContainer contenedor = Ui.Campo<SplitContainer>(fc, "Contenedor");
+                    ctrlReader panel = contenedor.Panel2.Controls.OfType<ctrlReader>().Last();
+                    Assert.Contains(uuid, Textos(panel));
+
+                    int paginas = 0;
+                    Ui.Cuando<dlgReader>(d => { paginas = Ui.Campo<System.Collections.IList>(d.Controls.OfType<ctrlReader>().Single(), "Paginas").Count; d.Close(); });
+                    Ui.Menu(fc, "tsPreview");
+                    Assert.Equal(1, paginas);
+
+                    string carpeta = ReportesTests.Carpeta();
+                    UiDialogos.ElegirRuta(carpeta.TrimEnd(Path.DirectorySeparatorChar));
+                    Ui.Menu(fc, "tsExport");
+                    Assert.Contains("Comprobante exportado correctamente.", Ui.Mensajes);
+                    string pdf = Directory.GetFiles(carpeta, "*.pdf").Single();
+                    Assert.Contains(uuid, ReportesTests.TextoPdf(pdf));
+                    Assert.Single(Directory.GetFiles(carpeta, "*.xml"));
+
+                    Ui.Cuando<welviza.ui.fael.catalogs.dlgDestinatarios>(d => { Ui.Control<TextBox>(d, "txtCC").Text = "contador@example.com"; Ui.Clic(d, "btnAceptar"); });
+                    Ui.Menu(fc, "tsMail");
+                    Assert.Contains("Correo enviado correctamente.", Ui.Mensajes);
+                    string recibido = smtp.Recibido("contador@example.com");
+                    Assert.Contains("To: cliente@example.com", recibido);
+                    Assert.Contains("Cc: contador@example.com", recibido);
+                    Assert.Contains(".pdf", recibido);
+                    Assert.Contains(".xml", recibido);
+                });
+            local.ViewReport = 0;
+            local.ShowEmail = 0;
+            local.Save();
+        }
+    }
+}
