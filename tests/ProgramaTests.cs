@@ -35,7 +35,7 @@ namespace fael.Tests
         {
             Programa.Preparar();
             string prueba = null, titulo = null, menu = null;
-            bool lista = false;
+            bool lista = false, cambio = false;
             Ui.Ejecutar(() =>
             {
                 Ui.Cuando("frmActive", f => { prueba = Ui.Control<Label>(f, "lblPrueba").Text; Ui.Clic(f, "btnContinuar"); });
@@ -46,6 +46,12 @@ namespace fael.Tests
                     titulo = f.Text;
                     lista = f.Documentos.DocumentWindows.OfType<HostWindow>().Any(w => w.Content is frmComprobante);
                     menu = string.Join("|", f.Documentos.MenuDe(f.Documentos.ActiveWindow).Items.Cast<ToolStripItem>().Select(i => i.Text));
+                    Ui.Menu(f, "btnClientes");
+                    Ui.Menu(f, "btnActualizar");
+                    Ui.Cuando<dlgConectarXP>(Conectar);
+                    Ui.Cuando<dlgSession>(Entrar);
+                    Ui.Menu(f, "btnCambiarEmisor");
+                    cambio = f.Documentos.DocumentWindows.Count == 1 && f.Documentos.DocumentWindows.OfType<HostWindow>().Single().Content is frmComprobante;
                     f.Close();
                 });
                 Programa.Main();
@@ -54,6 +60,7 @@ namespace fael.Tests
             Assert.Contains("Emisor de pruebas", titulo);
             Assert.True(lista);
             Assert.Equal("Cerrar|Cerrar todo|Cerrar todo excepto esta ventana", menu);
+            Assert.True(cambio);
         }
 
         [Fact]
