@@ -157,8 +157,8 @@ namespace welviza.engine.cfdv40.ui
             else
                 paginas.TabPages.AddRange(new[] { general, conceptos, relacionados });
             Panel pie = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-            Button btnGuardar = new Button { Name = "btnGuardar", Text = "&Guardar", Size = new Size(80, 28), Anchor = AnchorStyles.Right | AnchorStyles.Top };
-            Button btnCancelar = new Button { Name = "btnCancelar", Text = "&Cancelar", Size = new Size(80, 28), DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Top };
+            Button btnGuardar = new Button { Name = "btnGuardar", Text = "&Guardar", Size = new Size(80, 28) };
+            Button btnCancelar = new Button { Name = "btnCancelar", Text = "&Cancelar", Size = new Size(80, 28), DialogResult = DialogResult.Cancel };
             btnGuardar.Location = new Point(ClientSize.Width - 176, 6);
             btnCancelar.Location = new Point(ClientSize.Width - 90, 6);
             btnGuardar.Click += (s, e) => Guardar();
