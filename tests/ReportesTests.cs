@@ -35,19 +35,16 @@ namespace fael.Tests
         }
 
         /// <summary>Un CFDI sellado con un timbre agregado a mano.</summary>
-        static string XmlTimbrado(Driver driver, GlobalConfig global, out int pk)
+        static string XmlTimbrado(Driver driver, out int pk)
         {
-            cfd2 cfd = CfdiTests.Factura(driver, 2);
-            pk = cfd.sys_pk;
-            Comprobante c = new Comprobante();
-            cComprobante.CreateComprobante(c, cfd, CfdiTests.Emisor(driver), CfdiTests.Cliente(driver, 2), "MXN", 1, global, 2, driver);
-            string archivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            string sellado;
+            pk = TimbradoTests.Sellada(driver, 2, out sellado).sys_pk;
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(CfdiTests.Motor(global).GenerarXML(c, archivo));
+            doc.LoadXml(sellado);
             XmlElement comp = doc.CreateElement("cfdi", "Complemento", docfd.NsCfdi);
             XmlElement tfd = doc.CreateElement("tfd", "TimbreFiscalDigital", docfd.NsTfd);
             tfd.SetAttribute("Version", "1.1"); tfd.SetAttribute("UUID", "ABCDEF12-3456-7890-ABCD-EF1234567890");
-            tfd.SetAttribute("FechaTimbrado", "2026-03-02T10:16:00"); tfd.SetAttribute("SelloCFD", c.Sello);
+            tfd.SetAttribute("FechaTimbrado", "2026-03-02T10:16:00"); tfd.SetAttribute("SelloCFD", doc.DocumentElement.GetAttribute("Sello"));
             tfd.SetAttribute("NoCertificadoSAT", "30001000000500009999"); tfd.SetAttribute("SelloSAT", "c2F0");
             comp.AppendChild(tfd);
             doc.DocumentElement.AppendChild(comp);
@@ -58,9 +55,8 @@ namespace fael.Tests
         public void Factura_SeExportaAPdfConUUIDYTotal()
         {
             Driver driver = Datos.Base();
-            GlobalConfig global = new GlobalConfig(driver, new password(), "");
             int pk;
-            string xml = XmlTimbrado(driver, global, out pk);
+            string xml = XmlTimbrado(driver, out pk);
             Parameters pars = new Parameters();
             pars.Add("pNota", "Entrega en almacén");
             pars.Add("pBG", "-12156236"); pars.Add("pFC", "-1"); pars.Add("pSimbolo", "$"); pars.Add("pHidden", false);

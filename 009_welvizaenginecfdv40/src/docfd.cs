@@ -44,7 +44,6 @@ namespace welviza.engine.cfdv40
         public const string NsTfd = "http://www.sat.gob.mx/TimbreFiscalDigital";
         private const string NsXsi = "http://www.w3.org/2001/XMLSchema-instance";
 
-        private string rutaFacturas;
         private string rutaCer;
         private string rutaKey;
         private string pwdKey;
@@ -70,7 +69,6 @@ namespace welviza.engine.cfdv40
 
         public docfd(string rutaSAT, string rutaFacturas, string rutaCer, string rutaKey, string pwdKey, string pathRepository, string urlWS, string fromApp)
         {
-            this.rutaFacturas = rutaFacturas;
             this.rutaCer = rutaCer;
             this.rutaKey = rutaKey;
             this.pwdKey = pwdKey;

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using welviza.engine.fael;
 using Welviza.Driver;
 using Welviza.Driver.Core;
@@ -126,15 +123,9 @@ namespace welviza.ui.fael.session
             this.pwd = pwd;
             this.lblInfo.Visible = assistant;
             // Catálogo de regímenes 4.0: clave SAT y descripción.
-            List<KeyValuePair<string, string>> regimenes = new List<KeyValuePair<string, string>>();
-            foreach (FieldInfo f in typeof(welviza.engine.sat.v40.RegimenFiscal).GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                string clave = ((XmlEnumAttribute)f.GetCustomAttribute(typeof(XmlEnumAttribute))).Name;
-                regimenes.Add(new KeyValuePair<string, string>(clave, clave + " - " + ((DescriptionAttribute)f.GetCustomAttribute(typeof(DescriptionAttribute))).Description));
-            }
             this.cmbRegimen.DisplayMember = "Value";
             this.cmbRegimen.ValueMember = "Key";
-            this.cmbRegimen.DataSource = regimenes;
+            this.cmbRegimen.DataSource = welviza.engine.sat.engine.GetCatalogo(typeof(welviza.engine.sat.v40.RegimenFiscal), true);
         }
 
         private void btnAceptar_Click(object sender, EventArgs e)

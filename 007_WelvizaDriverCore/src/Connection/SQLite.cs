@@ -213,9 +213,7 @@ namespace Welviza.Driver.Core.Connection
             catch (Exception ex)
             {
                 if (propia && trn != null)
-                    trn.Rollback();
-                if (propia)
-                    trn = null;
+                    RollBackTransaction();
                 Error(ex);
                 return -1;
             }

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using welviza.engine.fael;
 using welviza.entityframework.fael;
@@ -242,19 +240,6 @@ namespace welviza.engine.cfdv40.ui
         }
 
         #region Catálogos
-        private static List<KeyValuePair<string, string>> Claves(Type catalogo)
-        {
-            List<KeyValuePair<string, string>> lista = new List<KeyValuePair<string, string>>();
-            foreach (FieldInfo f in catalogo.GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                System.Xml.Serialization.XmlEnumAttribute x = (System.Xml.Serialization.XmlEnumAttribute)f.GetCustomAttribute(typeof(System.Xml.Serialization.XmlEnumAttribute));
-                DescriptionAttribute d = (DescriptionAttribute)f.GetCustomAttribute(typeof(DescriptionAttribute));
-                string clave = x == null ? f.Name : x.Name;
-                lista.Add(new KeyValuePair<string, string>(clave, clave + (d == null ? "" : " - " + d.Description)));
-            }
-            return lista;
-        }
-
         private static void Llenar(ComboBox c, object datos)
         {
             c.DisplayMember = "Value";
@@ -278,10 +263,10 @@ namespace welviza.engine.cfdv40.ui
             cmbSerie.SelectedIndexChanged += (s, e) => Folio();
             Folio();
 
-            Llenar(cmbFormaPago, Claves(typeof(welviza.engine.sat.v33.catalogos.e_FormaPago)));
-            Llenar(cmbFormaPagoP, Claves(typeof(welviza.engine.sat.v33.catalogos.e_FormaPago)));
+            Llenar(cmbFormaPago, welviza.engine.sat.engine.GetCatalogo(typeof(welviza.engine.sat.v33.catalogos.e_FormaPago), true));
+            Llenar(cmbFormaPagoP, welviza.engine.sat.engine.GetCatalogo(typeof(welviza.engine.sat.v33.catalogos.e_FormaPago), true));
             Llenar(cmbMetodoPago, new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("PUE", "PUE - Pago en una sola exhibición"), new KeyValuePair<string, string>("PPD", "PPD - Pago en parcialidades o diferido") });
-            Llenar(cmbTipoRelacion, Claves(typeof(welviza.engine.sat.v40.TipoRelacion)));
+            Llenar(cmbTipoRelacion, welviza.engine.sat.engine.GetCatalogo(typeof(welviza.engine.sat.v40.TipoRelacion), true));
             if (tipo == cConfig.TipoCFDI.NotaCredito)
                 cmbTipoRelacion.SelectedValue = "01";
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 
 namespace welviza.engine.sat.ui
 {
@@ -98,8 +95,7 @@ namespace welviza.engine.sat.ui
             this.Text = isConceptKey ? "Claves de productos y servicios del SAT" : "Claves de unidad del SAT";
             if (isConceptKey)
             {
-                foreach (FieldInfo f in typeof(v33.catalogos.e_ClavesProducto).GetFields(BindingFlags.Public | BindingFlags.Static))
-                    catalogo.Add(new KeyValuePair<string, string>(((XmlEnumAttribute)f.GetCustomAttribute(typeof(XmlEnumAttribute))).Name, ((DescriptionAttribute)f.GetCustomAttribute(typeof(DescriptionAttribute))).Description));
+                catalogo.AddRange(engine.GetCatalogo(typeof(v33.catalogos.e_ClavesProducto), false));
             }
             else
             {

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using Welviza.Driver;
 using welviza.engine.fael;
 using welviza.entityframework.fael;
@@ -90,27 +87,14 @@ namespace welviza.ui.fael.catalogs.Cliente
         public dlgCliente()
         {
             InitializeComponent();
-            cmbUso.DataSource = Catalogo(typeof(welviza.engine.sat.v33.catalogos.e_UsoCFDI), new KeyValuePair<string, string>("S01", "S01 - Sin efectos fiscales."));
+            List<KeyValuePair<string, string>> usos = welviza.engine.sat.engine.GetCatalogo(typeof(welviza.engine.sat.v33.catalogos.e_UsoCFDI), true);
+            usos.Add(new KeyValuePair<string, string>("S01", "S01 - Sin efectos fiscales."));
+            cmbUso.DataSource = usos;
             cmbUso.DisplayMember = "Value";
             cmbUso.ValueMember = "Key";
-            cmbRegimen.DataSource = Catalogo(typeof(welviza.engine.sat.v40.RegimenFiscal));
+            cmbRegimen.DataSource = welviza.engine.sat.engine.GetCatalogo(typeof(welviza.engine.sat.v40.RegimenFiscal), true);
             cmbRegimen.DisplayMember = "Value";
             cmbRegimen.ValueMember = "Key";
-        }
-
-        /// <summary>Clave [XmlEnum] y "clave - descripción" de cada miembro del catálogo.</summary>
-        private static List<KeyValuePair<string, string>> Catalogo(Type catalogo, params KeyValuePair<string, string>[] extra)
-        {
-            List<KeyValuePair<string, string>> lista = new List<KeyValuePair<string, string>>();
-            foreach (FieldInfo f in catalogo.GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                XmlEnumAttribute clave = (XmlEnumAttribute)f.GetCustomAttribute(typeof(XmlEnumAttribute));
-                DescriptionAttribute desc = (DescriptionAttribute)f.GetCustomAttribute(typeof(DescriptionAttribute));
-                string codigo = clave == null ? f.Name : clave.Name;
-                lista.Add(new KeyValuePair<string, string>(codigo, codigo + " - " + (desc == null ? "" : desc.Description)));
-            }
-            lista.AddRange(extra);
-            return lista;
         }
 
         #region ICliente
