@@ -157,6 +157,66 @@ namespace fael.Tests
             Assert.Equal(new[] { "Factura nuevo|1|0", "Nota de crédito nuevo|1|0", "Factura (copia)|1|3" }, editores);
         }
 
+        /// <summary>Las filas que muestra la cuadrícula (la fila de filtro es la primera).</summary>
+        static int Visibles(frmComprobante fc)
+        {
+            return Ui.Controles<DataGridView>(Principal.Lista(fc)).First().Rows.Count - 1;
+        }
+
+        [Fact]
+        public void Lista_AbreConVariasFacturasDelMesYSigueConUnFiltroSinCoincidencias()
+        {
+            int filtrada = -1, sinFiltro = -1, alAbrir = -1;
+            Principal.Abrir(f =>
+            {
+                Driver driver = Principal.Base();
+                Factura(driver, DateTime.Now, "11");
+                Factura(driver, DateTime.Now, "12");
+                frmComprobante fc = Principal.Documento<frmComprobante>(f);
+                fc.update();
+                DataGridView dg = Ui.Controles<DataGridView>(Principal.Lista(fc)).First();
+                foreach (string texto in new[] { "ZZZ", "" })
+                {
+                    dg.CurrentCell = dg.Rows[0].Cells["receptor"];
+                    dg.BeginEdit(true);
+                    dg.EditingControl.Text = texto;
+                    Ui.Llamar(dg, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Enter));
+                    Application.DoEvents();
+                    if (texto == "ZZZ") filtrada = Visibles(fc); else sinFiltro = Visibles(fc);
+                }
+            });
+            Principal.Abrir(f => alAbrir = Visibles(Principal.Documento<frmComprobante>(f)), false);
+            Assert.Equal(new[] { 0, 2, 2 }, new[] { filtrada, sinFiltro, alAbrir });
+        }
+
+        [Fact]
+        public void Lista_CambiarEmisorConVariasFacturasMuestraLaLista()
+        {
+            int filas = -1;
+            Principal.Abrir(f =>
+            {
+                Driver driver = Principal.Base();
+                Factura(driver, DateTime.Now, "13");
+                Factura(driver, DateTime.Now, "14");
+                Ui.Cuando<welviza.ui.fael.session.dlgConectarXP>(d =>
+                {
+                    foreach (ListViewItem i in Ui.Control<ListView>(d, "lvConecciones").Items)
+                        i.Selected = i.Text.StartsWith("EWE1709045U0");
+                    Ui.Clic(d, "btnConectar");
+                });
+                Ui.Cuando<welviza.ui.fael.session.dlgSession>(d =>
+                {
+                    Ui.Control<TextBox>(d, "txtUsuario").Text = "admin";
+                    Ui.Control<TextBox>(d, "txtContrasenia").Text = "admin";
+                    Ui.Clic(d, "btnAceptar");
+                });
+                Ui.Menu(f, "btnCambiarEmisor");
+                f.Refresh();
+                filas = Visibles(Principal.Documento<frmComprobante>(f));
+            });
+            Assert.Equal(2, filas);
+        }
+
         [Fact]
         public void Clientes_AgregaEditaEliminaYExporta()
         {

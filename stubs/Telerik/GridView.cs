@@ -370,6 +370,9 @@ namespace Telerik.WinControls.UI
         private GridViewRowInfo actual;
         private int iniciando;
         private bool construyendo;
+        private bool cambiando;
+        private bool diferida;
+        private DataGridViewRow pendiente;
         private bool readOnly;
         private bool showGroupPanel = true;
         internal List<GridViewRowInfo> Filas = new List<GridViewRowInfo>();
@@ -389,6 +392,7 @@ namespace Telerik.WinControls.UI
             grid.MultiSelect = false;
             grid.BackgroundColor = SystemColors.Window;
             grid.CurrentCellChanged += (s, e) => CambioFila();
+            grid.SizeChanged += (s, e) => { if (pendiente != null && porFila.ContainsKey(pendiente)) Seleccionar(pendiente); };
             grid.CellDoubleClick += Grid_CellDoubleClick;
             grid.CellEndEdit += Grid_CellEndEdit;
             grid.ColumnHeaderMouseClick += Grid_ColumnHeaderMouseClick;
@@ -496,9 +500,17 @@ namespace Telerik.WinControls.UI
         {
             if (iniciando > 0 || construyendo)
                 return;
+            // Dentro de un cambio de fila (su manejador puede llamar a DoEvents) la DataGridView de
+            // Mono aún usa el índice de la fila nueva: se vuelve a llenar cuando termine.
+            if (cambiando)
+            {
+                diferida = true;
+                return;
+            }
             construyendo = true;
             try
             {
+                pendiente = null;
                 DataRow anterior = actual == null ? null : actual.Row;
                 List<GridViewDataColumn> columnas = Visibles();
                 grid.Rows.Clear();
@@ -577,11 +589,7 @@ namespace Telerik.WinControls.UI
                 }
                 DataGridViewRow seleccion = porFila.FirstOrDefault(p => p.Value.Row == anterior).Key ?? porFila.Keys.FirstOrDefault();
                 if (seleccion != null)
-                {
-                    int col = Enumerable.Range(0, grid.Columns.Count).FirstOrDefault(i => grid.Columns[i].Visible);
-                    grid.CurrentCell = seleccion.Cells[col];
-                    seleccion.Selected = true;
-                }
+                    Seleccionar(seleccion);
                 else
                     grid.ClearSelection();
             }
@@ -591,6 +599,23 @@ namespace Telerik.WinControls.UI
                 PintarGrupos();
             }
             CambioFila();
+        }
+
+        /// <summary>
+        /// Hace actual la fila. Mientras la cuadrícula no alcanza a mostrar ninguna fila (al cargar el
+        /// formulario) la DataGridView de Mono falla al desplazarse hacia ella: se elige al crecer.
+        /// </summary>
+        private void Seleccionar(DataGridViewRow fila)
+        {
+            pendiente = null;
+            if (grid.ClientSize.Height < grid.ColumnHeadersHeight + fila.Height)
+            {
+                pendiente = fila;
+                return;
+            }
+            int col = Enumerable.Range(0, grid.Columns.Count).FirstOrDefault(i => grid.Columns[i].Visible);
+            grid.CurrentCell = fila.Cells[col];
+            fila.Selected = true;
         }
 
         private List<GridViewRowInfo> Ordenadas(List<GridViewDataColumn> columnas)
@@ -664,8 +689,21 @@ namespace Telerik.WinControls.UI
                 return;
             GridViewRowInfo vieja = actual;
             actual = nueva;
-            if (CurrentRowChanged != null)
-                CurrentRowChanged(this, new CurrentRowChangedEventArgs(vieja, nueva));
+            cambiando = true;
+            try
+            {
+                if (CurrentRowChanged != null)
+                    CurrentRowChanged(this, new CurrentRowChangedEventArgs(vieja, nueva));
+            }
+            finally
+            {
+                cambiando = false;
+                if (diferida)
+                {
+                    diferida = false;
+                    if (IsHandleCreated) BeginInvoke((Action)Reconstruir); else Reconstruir();
+                }
+            }
         }
 
         private void Grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

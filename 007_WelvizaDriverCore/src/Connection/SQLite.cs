@@ -497,6 +497,9 @@ namespace Welviza.Driver.Core.Connection
                         Guardar(referencia, false);
                     valor = referencia == null || referencia.IdField == 0 ? null : (object)referencia.IdField;
                 }
+                // Un texto vacío o la fecha mínima (new DateTime()) no es un valor: se guarda NULL, como un campo sin asignar.
+                if (valor is string && (string)valor == "" || valor is DateTime && (DateTime)valor == DateTime.MinValue)
+                    valor = null;
                 columnas.Add(f.Name);
                 pars.Add(f.Name, valor);
             }
