@@ -20,24 +20,27 @@ namespace fael.Tests
             Ui.Clic(d, "btnAceptar");
         }
 
+        /// <summary>Captura el concepto en el diálogo (IVA en su valor inicial) y lo guarda.</summary>
+        internal static void Llenar(dlgConcepto d, string codigo, string precio)
+        {
+            Ui.Control<TextBox>(d, "txtCodigo").Text = codigo;
+            Ui.Control<TextBox>(d, "txtDescripcion").Text = "Tornillo de prueba";
+            Ui.Control<TextBox>(d, "txtPrecio").Text = precio;
+            Ui.Control<ComboBox>(d, "cmbObjetoImpuesto").SelectedValue = "02";
+            Ui.Cuando<dlgCat_Value>(c => Elegir(c, "Tornillos"));
+            Ui.Clic(d, "btnBuscar");
+            Ui.Cuando<dlgCat_Value>(c => Elegir(c, "H87"));
+            Ui.Clic(d, "btncvl1");
+            Ui.Clic(d, "btnok");
+            if (d.DialogResult == DialogResult.None) Ui.Clic(d, "btnCancel");
+        }
+
         static DialogResult Capturar(Driver driver, GlobalConfig global, string codigo)
         {
             DialogResult r = DialogResult.None;
             Ui.Ejecutar(() =>
             {
-                Ui.Cuando<dlgConcepto>(d =>
-                {
-                    Ui.Control<TextBox>(d, "txtCodigo").Text = codigo;
-                    Ui.Control<TextBox>(d, "txtDescripcion").Text = "Tornillo de prueba";
-                    Ui.Control<TextBox>(d, "txtPrecio").Text = "12.50";
-                    Ui.Control<ComboBox>(d, "cmbObjetoImpuesto").SelectedValue = "02";
-                    Ui.Cuando<dlgCat_Value>(c => Elegir(c, "Tornillos"));
-                    Ui.Clic(d, "btnBuscar");
-                    Ui.Cuando<dlgCat_Value>(c => Elegir(c, "H87"));
-                    Ui.Clic(d, "btncvl1");
-                    Ui.Clic(d, "btnok");
-                    if (d.DialogResult == DialogResult.None) Ui.Clic(d, "btnCancel");
-                });
+                Ui.Cuando<dlgConcepto>(d => Llenar(d, codigo, "12.50"));
                 using (dlgConcepto dlg = new dlgConcepto(driver, null, global))
                     r = dlg.ShowDialog();
             });

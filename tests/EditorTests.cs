@@ -50,6 +50,50 @@ namespace fael.Tests
             return Ultimo();
         }
 
+        [Fact]
+        public void NuevoIgualA_GuardaLaCopiaComoUnaNuevaYSeTimbra()
+        {
+            Servidores.Iniciar();
+            int filas = -1;
+            Principal.Abrir(f =>
+            {
+                Driver driver = Principal.Base();
+                string xml;
+                cfd2 original = TimbradoTests.Sellada(driver, 2, out xml);
+                frmComprobante fc = Principal.Documento<frmComprobante>(f);
+                TimbradoTests.Timbrar(fc, original.sys_pk);
+                Principal.Elegir(Principal.Lista(fc), original.sys_pk);
+                cfd2 copia = Capturar(fc, "tsCopy", e => { });
+                Assert.DoesNotContain(Ui.Mensajes, m => m.Contains("Error al generar nuevo comprobante"));
+                Assert.True(copia.color == null && copia.folioSAT == null && copia.nocertificadoSAT == null, copia.color + "|" + copia.folioSAT);
+                Assert.Contains("Comprobante timbrado correctamente.", TimbradoTests.Timbrar(fc, copia.sys_pk));
+            });
+            Principal.Abrir(f => filas = Principal.Lista(Principal.Documento<frmComprobante>(f)).Rows.Count, false);
+            Assert.Equal(2, filas);
+        }
+
+        [Fact]
+        public void Concepto_NuevoDesdeElEditorSeFacturaConSuTasaDeIVA()
+        {
+            decimal[] iva = null;
+            Principal.Abrir(f =>
+            {
+                frmComprobante fc = Principal.Documento<frmComprobante>(f);
+                Ui.Cuando<frmCFDI>(e =>
+                {
+                    Ui.Cuando<welviza.engine.cfdv40.ui.dlgConcepto>(d => ConceptoTests.Llenar(d, "LAP01", "15000"));
+                    Ui.Clic(e, "btnNuevoConcepto");
+                    Ui.Control<NumericUpDown>(e, "nudCantidad").Value = 1;
+                    Ui.Clic(e, "btnAgregar");
+                    Linea(e, 1, 1);
+                    iva = Ui.Campo<System.Collections.Generic.List<dcfd2>>(e, "lineas").Select(l => l.iva).ToArray();
+                    e.Close();
+                });
+                Ui.Menu(fc, "btnNewComprobante");
+            });
+            Assert.Equal(new[] { 2400m, 16m }, iva);
+        }
+
         static cfd2 Ultimo()
         {
             Driver d = Principal.Base();

@@ -170,35 +170,51 @@ namespace fael.Tests
         }
 
         [Fact]
-        public void Conectar_AgregaEditaEliminaYElige()
+        public void Conectar_CreaUnEmisorAgregaEditaEliminaYElige()
         {
             string repo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fael_repo_" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(repo);
             cMain main = new cMain("FaEl", repo, new password());
+            string rfc = "TCR010101AB1";
+            System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, rfc + ".sqlite"));
             bool ok = false;
             Ui.Ejecutar(() =>
             {
-                Ui.Cuando("dlgConectar", d =>
+                // Sin conexiones guardadas, el asistente abre dlgEmisor, que crea la base del emisor.
+                Ui.Cuando<dlgEmisor>(e =>
                 {
-                    Capturar("Oficina", "10.0.0.1");
-                    Ui.Clic(d, "btnSetCnn");
-                    Capturar("Bodega", "servidor-bodega");
-                    Ui.Clic(d, "btnSetCnn");
-                    Elegir(d, "Oficina");
-                    Capturar("Oficina", "servidor-oficina");
-                    Ui.Clic(d, "btnEdit");
-                    Elegir(d, "Bodega");
-                    Ui.Clic(d, "btnDelete");
-                    Assert.Single(Ui.Control<ListView>(d, "lvConecciones").Items);
-                    Elegir(d, "Oficina");
-                    Ui.Clic(d, "btnConectar");
+                    Ui.Control<TextBox>(e, "txtRFC").Text = rfc;
+                    Ui.Control<TextBox>(e, "txtNombre").Text = "Tienda Creada";
+                    Ui.Control<TextBox>(e, "txtCP").Text = "06000";
+                    Ui.Clic(e, "btnAceptar");
+                    Ui.Cuando("dlgConectar", d =>
+                    {
+                        Capturar("Oficina", "servidor-viejo");
+                        Ui.Clic(d, "btnSetCnn");
+                        Capturar("Bodega", "servidor-bodega");
+                        Ui.Clic(d, "btnSetCnn");
+                        Elegir(d, "Oficina");
+                        Capturar("Oficina", "servidor-oficina");
+                        Ui.Clic(d, "btnEdit");
+                        Elegir(d, "Bodega");
+                        Ui.Clic(d, "btnDelete");
+                        Assert.Equal(2, Ui.Control<ListView>(d, "lvConecciones").Items.Count);
+                        Elegir(d, rfc + " - Tienda Creada");
+                        Ui.Clic(d, "btnConectar");
+                    });
                 });
-                ok = main.conectar("", "");
+                ok = main.conectar(Datos.Consultas, Datos.Comandos);
             });
             Assert.True(ok);
-            Assert.Equal("servidor-oficina", main.Server);
-            Assert.Equal("/datos/Oficina.fdb", main.Database);
-            Assert.Equal(new[] { "Oficina" }, new cConections("FaEl", cConections.TypeDB.Firebird, repo).getNamesConection());
+            Assert.Equal(rfc, main.Database);
+            cConections guardadas = new cConections("FaEl", cConections.TypeDB.Firebird, repo);
+            Assert.True(guardadas.getValueStringConection("Oficina"));
+            Assert.Equal("servidor-oficina", guardadas.sServer);
+            // La base que creó el asistente es la que abre la sesión: su configuración apunta al emisor nuevo.
+            Driver driver = Datos.Base(System.IO.Path.Combine(Application.StartupPath, main.Database + ".sqlite"));
+            welviza.entityframework.fael.emisor em = new welviza.entityframework.fael.emisor();
+            Assert.True(driver.Load(em, new GlobalConfig(driver, new password(), "").Emisor), driver.LastError);
+            Assert.Equal(rfc, em.rfc);
         }
     }
 }

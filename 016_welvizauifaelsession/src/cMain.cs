@@ -18,7 +18,7 @@ namespace welviza.ui.fael.session
         int PKCaja_ = 0;
         string AppName = null;
         string PathRepositorio = null;
-        password pwd = null;
+        internal password pwd = null;
         string sServer = "";
         string sUser = "";
         string sPWD = "";

@@ -21,6 +21,7 @@ namespace welviza.ui.fael.session
         private bool showAssistant;        
         private string SQLCommands = "";
         private string SQLQueries;
+        private string PathRepositorio;
         #region Designer
 
         private IContainer components;
@@ -184,6 +185,7 @@ namespace welviza.ui.fael.session
             this.cCnn = new eConnections.cConections(AppName, eConnections.cConections.TypeDB.Firebird, PathRepositorio);
             SQLCommands = _SQLCommands;
             SQLQueries = _SQLQueries;
+            this.PathRepositorio = PathRepositorio;
         }
 
         private void btnConectar_Click(object sender, EventArgs e)
@@ -359,8 +361,16 @@ namespace welviza.ui.fael.session
             
         }
 
+        /// <summary>
+        /// Como dlgConectarXP: dlgEmisor crea la base del emisor y registra su conexión en cCnn; la
+        /// lista se vuelve a leer cuando regresa OK.
+        /// </summary>
         private void crear()
-        { 
+        {
+            dlgEmisor dlg = new dlgEmisor(AppName, showAssistant, PathRepositorio, main, SQLQueries, SQLCommands, cCnn, main.pwd);
+            if (dlg.ShowDialog() == DialogResult.OK)
+                getConection();
+            dlg.Dispose();
         }
 
         private void lvConecciones_DoubleClick(object sender, EventArgs e)

@@ -465,11 +465,11 @@ namespace welviza.engine.cfdv40.ui
                 decimal importe = Math.Round(d.cantidad * precio, Decimales);
                 decimal baseLinea = importe - descuento;
                 d.subtotal = importe;
-                d.tasa_ieps = objeto && c.tasaieps > 0 ? c.tasaieps / 100 : 0;
+                d.tasa_ieps = objeto && c.tasaieps > 0 ? c.tasaieps : 0;
                 d.ieps = Math.Round(baseLinea * d.tasa_ieps, Decimales);
-                d.tasa = !objeto ? 0 : c.tasaiva < 0 ? -1 : c.tasaiva / 100;
+                d.tasa = !objeto ? 0 : c.tasaiva < 0 ? -1 : c.tasaiva;
                 d.iva = d.tasa > 0 ? Math.Round((baseLinea + d.ieps) * d.tasa, Decimales) : 0;
-                d.tasa_isr = objeto && c.tasa_isr > 0 ? c.tasa_isr / 100 : 0;
+                d.tasa_isr = objeto && c.tasa_isr > 0 ? c.tasa_isr : 0;
                 d.ret_isr = Math.Round(baseLinea * d.tasa_isr, Decimales);
                 lineas.Add(d);
                 Refrescar();
