@@ -148,6 +148,24 @@ namespace fael.Tests
                     SplitContainer contenedor = Ui.Campo<SplitContainer>(fc, "Contenedor");
                     ctrlReader panel = contenedor.Panel2.Controls.OfType<ctrlReader>().Last();
                     Assert.Contains(uuid, Textos(panel));
+                    // El texto se dibuja: en el área del elemento del UUID, pintada la página en un mapa de bits, hay tinta.
+                    object uuidEl = Ui.Campo<System.Collections.IList>(Ui.Campo<System.Collections.IList>(panel, "Paginas")[0], "Elementos").Cast<object>().First(el => (Ui.Campo<string>(el, "Texto") ?? "").Contains(uuid));
+                    System.Drawing.RectangleF r = Ui.Campo<System.Drawing.RectangleF>(uuidEl, "Rect");
+                    using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(900, 1200))
+                    {
+                        float px;
+                        using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+                        {
+                            g.Clear(System.Drawing.Color.White);
+                            px = g.DpiX / 25.4f;
+                            Ui.Llamar(panel, "Pintar", g, 0);
+                        }
+                        int tinta = 0;
+                        for (int x = (int)(r.Left * px); x < (int)(r.Right * px); x++)
+                            for (int y = (int)(r.Top * px); y < (int)(r.Bottom * px); y++)
+                                if (b.GetPixel(x, y).GetBrightness() < 0.5f) tinta++;
+                        Assert.True(tinta > 20, "Sin texto en el área del UUID: " + tinta);
+                    }
 
                     int paginas = 0;
                     Ui.Cuando<dlgReader>(d => { paginas = Ui.Campo<System.Collections.IList>(d.Controls.OfType<ctrlReader>().Single(), "Paginas").Count; d.Close(); });

@@ -321,10 +321,14 @@ namespace eReporting.Viewer.Reporting.Reader
         #region Pintado
         private static readonly string Familia = "DejaVu Sans";
 
-        /// <summary>Pinta una página en unidades de milímetro (pantalla e impresora).</summary>
+        /// <summary>
+        /// Pinta una página en milímetros (pantalla e impresora): una escala de milímetros a pixeles,
+        /// porque con PageUnit en milímetros el System.Drawing de Mono no dibuja el texto.
+        /// </summary>
         internal void Pintar(Graphics g, int pagina)
         {
-            g.PageUnit = GraphicsUnit.Millimeter;
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(g.DpiX / 25.4f, g.DpiY / 25.4f);
             if (pagina < 0 || pagina >= Paginas.Count)
                 return;
             foreach (Elemento e in Paginas[pagina].Elementos)
@@ -335,7 +339,7 @@ namespace eReporting.Viewer.Reporting.Reader
                     using (Pen p = new Pen(e.Borde, 0.2f)) g.DrawRectangle(p, e.Rect.X, e.Rect.Y, e.Rect.Width, e.Rect.Height);
                 if (string.IsNullOrEmpty(e.Texto))
                     continue;
-                using (Font f = new Font(Familia, e.Tamano, e.Negrita ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Point))
+                using (Font f = new Font(Familia, e.Tamano * 25.4f / 72, e.Negrita ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.World))
                 using (Brush b = new SolidBrush(e.Color))
                 using (StringFormat sf = new StringFormat { Alignment = e.Alinear, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
                     g.DrawString(e.Texto, f, b, e.Rect, sf);
