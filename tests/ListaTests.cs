@@ -198,18 +198,8 @@ namespace fael.Tests
                 Driver driver = Principal.Base();
                 Factura(driver, DateTime.Now, "13");
                 Factura(driver, DateTime.Now, "14");
-                Ui.Cuando<welviza.ui.fael.session.dlgConectarXP>(d =>
-                {
-                    foreach (ListViewItem i in Ui.Control<ListView>(d, "lvConecciones").Items)
-                        i.Selected = i.Text.StartsWith("EWE1709045U0");
-                    Ui.Clic(d, "btnConectar");
-                });
-                Ui.Cuando<welviza.ui.fael.session.dlgSession>(d =>
-                {
-                    Ui.Control<TextBox>(d, "txtUsuario").Text = "admin";
-                    Ui.Control<TextBox>(d, "txtContrasenia").Text = "admin";
-                    Ui.Clic(d, "btnAceptar");
-                });
+                Ui.Cuando<welviza.ui.fael.session.dlgConectarXP>(ProgramaTests.Conectar);
+                Ui.Cuando<welviza.ui.fael.session.dlgSession>(ProgramaTests.Entrar);
                 Ui.Menu(f, "btnCambiarEmisor");
                 f.Refresh();
                 filas = Visibles(Principal.Documento<frmComprobante>(f));

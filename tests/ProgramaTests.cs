@@ -16,14 +16,14 @@ namespace fael.Tests
 {
     public class ProgramaTests
     {
-        static void Conectar(dlgConectarXP d)
+        internal static void Conectar(dlgConectarXP d)
         {
             foreach (ListViewItem i in Ui.Control<ListView>(d, "lvConecciones").Items)
                 i.Selected = i.Text.StartsWith("EWE1709045U0");
             Ui.Clic(d, "btnConectar");
         }
 
-        static void Entrar(dlgSession d)
+        internal static void Entrar(dlgSession d)
         {
             Ui.Control<TextBox>(d, "txtUsuario").Text = "admin";
             Ui.Control<TextBox>(d, "txtContrasenia").Text = "admin";

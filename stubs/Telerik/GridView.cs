@@ -510,7 +510,6 @@ namespace Telerik.WinControls.UI
             construyendo = true;
             try
             {
-                pendiente = null;
                 DataRow anterior = actual == null ? null : actual.Row;
                 List<GridViewDataColumn> columnas = Visibles();
                 grid.Rows.Clear();
