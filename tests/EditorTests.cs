@@ -154,16 +154,27 @@ namespace fael.Tests
                     Cliente(e, 2);
                     Documento(e, "btnDocumento", uuid);
                     DataGridView pagos = Ui.Control<DataGridView>(e, "dgvPagos");
-                    pagos.Rows[0].Cells["importepagado"].Value = 300m;
+                    pagos.Rows[0].Cells["importepagado"].Value = 406m;
                     Ui.Llamar(e, "Refrescar");
                 });
-                XmlDocument xp = Xml(pago.xml64);
+                fc.update();
+                Principal.Elegir(Principal.Lista(fc), pago.sys_pk);
+                Ui.Cuando<frmCFDI>(e => Ui.Clic(e, "btnGuardar"));
+                Ui.Menu(fc, "btnEditar");
+                XmlDocument xp = Xml(TimbradoTests.Leer(pago.sys_pk).xml64);
                 Assert.Equal("P", xp.DocumentElement.GetAttribute("TipoDeComprobante"));
                 XmlElement docto = (XmlElement)xp.GetElementsByTagName("DoctoRelacionado", docfd.NsPago20)[0];
                 Assert.Equal(uuid, docto.GetAttribute("IdDocumento"));
                 Assert.Equal(812m, decimal.Parse(docto.GetAttribute("ImpSaldoAnt"), System.Globalization.CultureInfo.InvariantCulture));
-                Assert.Equal(512m, decimal.Parse(docto.GetAttribute("ImpSaldoInsoluto"), System.Globalization.CultureInfo.InvariantCulture));
+                Assert.Equal(406m, decimal.Parse(docto.GetAttribute("ImpSaldoInsoluto"), System.Globalization.CultureInfo.InvariantCulture));
                 Assert.Equal("1", docto.GetAttribute("NumParcialidad"));
+                Assert.Equal("02", docto.GetAttribute("ObjetoImpDR"));
+                foreach (string n in new[] { "DR", "P" })
+                {
+                    XmlElement t = (XmlElement)xp.GetElementsByTagName("Traslado" + n, docfd.NsPago20)[0];
+                    Assert.Equal("002|0.160000", t.GetAttribute("Impuesto" + n) + "|" + t.GetAttribute("TasaOCuota" + n));
+                    Assert.Equal(new[] { 350m, 56m }, new[] { "Base" + n, "Importe" + n }.Select(a => decimal.Parse(t.GetAttribute(a), System.Globalization.CultureInfo.InvariantCulture)));
+                }
 
                 cfd2 traslado = Capturar(fc, "btnNewCartaPorte", e =>
                 {

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using welviza.engine.fael;
 using welviza.entityframework.fael;
 using Welviza.Driver;
@@ -339,7 +340,8 @@ namespace welviza.engine.cfdv40.ui
                     cmbFormaPagoP.SelectedValue = p.formapago;
                     txtNumOperacion.Text = p.numOperacion;
                     foreach (cfd2_detalle_pago d in p.detalle_pago.Cast<cfd2_detalle_pago>())
-                        dgvPagos.Rows.Add(d.id_documento, d.serie + d.folio, d.parcialidad, d.saldoanterior, d.importepagado, d.saldoinsoluto);
+                        dgvPagos.Rows[dgvPagos.Rows.Add(d.id_documento, d.serie + d.folio, d.parcialidad, d.saldoanterior, d.importepagado, d.saldoinsoluto)].Tag
+                            = new KeyValuePair<decimal, List<detalle_pago_impuestodr>>(d.importepagado, d.detalle_impuestodr.Cast<detalle_pago_impuestodr>().ToList());
                 }
             if (cfd.sys_pk > 0 && tipo == cConfig.TipoCFDI.CartaPorte)
             {
@@ -544,11 +546,37 @@ namespace welviza.engine.cfdv40.ui
                     return;
                 }
                 decimal saldo = Convert.ToDecimal(dlg.total, CultureInfo.CurrentCulture) - Convert.ToDecimal(previos.Rows[0]["pagado"]);
-                dgvPagos.Rows.Add(dlg.UUID, dlg.Serie + dlg.Folio, Convert.ToInt32(previos.Rows[0]["parcialidades"]) + 1, saldo, saldo, 0m);
+                dgvPagos.Rows[dgvPagos.Rows.Add(dlg.UUID, dlg.Serie + dlg.Folio, Convert.ToInt32(previos.Rows[0]["parcialidades"]) + 1, saldo, saldo, 0m)].Tag
+                    = Impuestos(dlg.XmlCFDI, Convert.ToDecimal(dlg.total, CultureInfo.CurrentCulture));
                 if (cliente == null)
                     Cliente(dlg.PkCliente);
                 Refrescar();
             }
+        }
+
+        /// <summary>
+        /// Los impuestos de los conceptos del documento pagado, sumados por impuesto, factor y tasa,
+        /// con el total al que corresponden; el pago lleva su parte en proporción a lo pagado.
+        /// </summary>
+        private static KeyValuePair<decimal, List<detalle_pago_impuestodr>> Impuestos(string xml64, decimal total)
+        {
+            XmlDocument x = new XmlDocument();
+            x.LoadXml(cFunctions.FromBase64(xml64));
+            Func<XmlElement, string, decimal> valor = (e, a) => e.HasAttribute(a) ? decimal.Parse(e.GetAttribute(a), CultureInfo.InvariantCulture) : 0;
+            List<detalle_pago_impuestodr> lista = new List<detalle_pago_impuestodr>();
+            foreach (XmlElement e in x.SelectNodes("//*[local-name()='Concepto']/*[local-name()='Impuestos']/*/*"))
+            {
+                detalle_pago_impuestodr i = lista.FirstOrDefault(l => l.EsTraslado == (e.LocalName == "Traslado") && l.Impuesto == e.GetAttribute("Impuesto")
+                    && l.TipoFactor == e.GetAttribute("TipoFactor") && l.TasaCuota == valor(e, "TasaOCuota"));
+                if (i == null)
+                {
+                    i = new detalle_pago_impuestodr { EsTraslado = e.LocalName == "Traslado", Impuesto = e.GetAttribute("Impuesto"), TipoFactor = e.GetAttribute("TipoFactor"), TasaCuota = valor(e, "TasaOCuota") };
+                    lista.Add(i);
+                }
+                i.Base += valor(e, "Base");
+                i.Importe += valor(e, "Importe");
+            }
+            return new KeyValuePair<decimal, List<detalle_pago_impuestodr>>(total, lista);
         }
 
         /// <summary>Actualiza las listas y los totales.</summary>
@@ -724,8 +752,10 @@ namespace welviza.engine.cfdv40.ui
                 d.saldoanterior = Convert.ToDecimal(r.Cells["saldoanterior"].Value);
                 d.importepagado = Convert.ToDecimal(r.Cells["importepagado"].Value);
                 d.saldoinsoluto = d.saldoanterior - d.importepagado;
-                d.c_ObjetoImpDR = "01";
-                d.detalle_impuestodr = new List<Entity>();
+                KeyValuePair<decimal, List<detalle_pago_impuestodr>> impuestos = (KeyValuePair<decimal, List<detalle_pago_impuestodr>>)r.Tag;
+                d.detalle_impuestodr = impuestos.Value.Select(i => (Entity)new detalle_pago_impuestodr { EsTraslado = i.EsTraslado, Impuesto = i.Impuesto, TipoFactor = i.TipoFactor, TasaCuota = i.TasaCuota,
+                    Base = Math.Round(i.Base * d.importepagado / impuestos.Key, Decimales), Importe = Math.Round(i.Importe * d.importepagado / impuestos.Key, Decimales) }).ToList();
+                d.c_ObjetoImpDR = d.detalle_impuestodr.Count > 0 ? "02" : "01";
                 p.detalle_pago.Add(d);
             }
             return p;
