@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -202,7 +202,7 @@ namespace fael.Tests
                 Ui.Cuando<welviza.ui.fael.session.dlgSession>(ProgramaTests.Entrar);
                 Ui.Menu(f, "btnCambiarEmisor");
                 f.Refresh();
-                filas = Visibles(Principal.Documento<frmComprobante>(f));
+                filas = Ui.Controles<DataGridView>(Principal.Lista(Principal.Documento<frmComprobante>(f))).First().DisplayedRowCount(false) - 1;
             });
             Assert.Equal(2, filas);
         }

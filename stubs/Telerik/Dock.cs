@@ -74,7 +74,6 @@ namespace Telerik.WinControls.UI.Docking
             }
             content.Dock = DockStyle.Fill;
             Controls.Add(content);
-            content.Visible = true;
         }
 
         public Control Content { get; private set; }
@@ -115,6 +114,10 @@ namespace Telerik.WinControls.UI.Docking
             p.Controls.Add(window);
             tabs.TabPages.Add(p);
             tabs.SelectedTab = p;
+            // Se muestra ya en su pestaña: mostrado antes, sin tamaño, Mono deja sin mapear sus hijos.
+            HostWindow h = window as HostWindow;
+            if (h != null)
+                h.Content.Visible = true;
         }
 
         public void CloseWindow(DockWindow window)
@@ -122,8 +125,9 @@ namespace Telerik.WinControls.UI.Docking
             TabPage p = Pagina(window);
             if (p == null)
                 return;
-            tabs.TabPages.Remove(p);
+            // Primero la ventana: al quitar la pestaña con su contenido Mono la pinta con el índice viejo.
             window.Dispose();
+            tabs.TabPages.Remove(p);
             p.Dispose();
         }
 
