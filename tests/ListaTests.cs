@@ -8,6 +8,7 @@ using welviza.engine.cfdv40.ui;
 using welviza.engine.fael;
 using welviza.entityframework.fael;
 using welviza.ui.controls;
+using welviza.ui.fael.catalogs;
 using welviza.ui.fael.catalogs.Cliente;
 using welviza.ui.fael.catalogs.Comprobantes;
 using Welviza.Driver;
@@ -205,6 +206,24 @@ namespace fael.Tests
                 filas = Ui.Controles<DataGridView>(Principal.Lista(Principal.Documento<frmComprobante>(f))).First().DisplayedRowCount(false) - 1;
             });
             Assert.Equal(2, filas);
+        }
+
+        [Fact]
+        public void Lista_SeRehaceEnSuHiloAlCerrarLaVentanaDeTimbrado()
+        {
+            Servidores.Iniciar();
+            int ajenas = 0;
+            Principal.Abrir(f =>
+            {
+                frmComprobante fc = Principal.Documento<frmComprobante>(f);
+                RadGridView lista = Principal.Lista(fc);
+                lista.RowFormatting += (s, e) => { if (lista.InvokeRequired) ajenas++; };
+                string xml;
+                TimbradoTests.Timbrar(fc, TimbradoTests.Sellada(Principal.Base(), 2, out xml).sys_pk);
+                while (Application.OpenForms.OfType<dlgView>().Any())
+                    Application.DoEvents();
+            });
+            Assert.Equal(0, ajenas);
         }
 
         [Fact]

@@ -460,6 +460,13 @@ namespace Telerik.WinControls.UI
 
         public override void Refresh()
         {
+            // Mono la llama desde el hilo que habilita el formulario, como la ventana de avance al
+            // cerrarse en el suyo: la cuadrícula se rehace en su propio hilo.
+            if (InvokeRequired)
+            {
+                BeginInvoke((Action)Refresh);
+                return;
+            }
             Reconstruir();
             base.Refresh();
         }
