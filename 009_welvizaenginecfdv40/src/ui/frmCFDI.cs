@@ -545,9 +545,10 @@ namespace welviza.engine.cfdv40.ui
                     cFunctions.msg(driver.LastError, MessageBoxIcon.Hand);
                     return;
                 }
-                decimal saldo = Convert.ToDecimal(dlg.total, CultureInfo.CurrentCulture) - Convert.ToDecimal(previos.Rows[0]["pagado"]);
+                decimal total = Convert.ToDecimal(dlg.total, CultureInfo.CurrentCulture);
+                decimal saldo = total - Convert.ToDecimal(previos.Rows[0]["pagado"]);
                 dgvPagos.Rows[dgvPagos.Rows.Add(dlg.UUID, dlg.Serie + dlg.Folio, Convert.ToInt32(previos.Rows[0]["parcialidades"]) + 1, saldo, saldo, 0m)].Tag
-                    = Impuestos(dlg.XmlCFDI, Convert.ToDecimal(dlg.total, CultureInfo.CurrentCulture));
+                    = Impuestos(dlg.XmlCFDI, total);
                 if (cliente == null)
                     Cliente(dlg.PkCliente);
                 Refrescar();
@@ -566,11 +567,13 @@ namespace welviza.engine.cfdv40.ui
             List<detalle_pago_impuestodr> lista = new List<detalle_pago_impuestodr>();
             foreach (XmlElement e in x.SelectNodes("//*[local-name()='Concepto']/*[local-name()='Impuestos']/*/*"))
             {
-                detalle_pago_impuestodr i = lista.FirstOrDefault(l => l.EsTraslado == (e.LocalName == "Traslado") && l.Impuesto == e.GetAttribute("Impuesto")
-                    && l.TipoFactor == e.GetAttribute("TipoFactor") && l.TasaCuota == valor(e, "TasaOCuota"));
+                bool traslado = e.LocalName == "Traslado";
+                decimal tasa = valor(e, "TasaOCuota");
+                detalle_pago_impuestodr i = lista.FirstOrDefault(l => l.EsTraslado == traslado && l.Impuesto == e.GetAttribute("Impuesto")
+                    && l.TipoFactor == e.GetAttribute("TipoFactor") && l.TasaCuota == tasa);
                 if (i == null)
                 {
-                    i = new detalle_pago_impuestodr { EsTraslado = e.LocalName == "Traslado", Impuesto = e.GetAttribute("Impuesto"), TipoFactor = e.GetAttribute("TipoFactor"), TasaCuota = valor(e, "TasaOCuota") };
+                    i = new detalle_pago_impuestodr { EsTraslado = traslado, Impuesto = e.GetAttribute("Impuesto"), TipoFactor = e.GetAttribute("TipoFactor"), TasaCuota = tasa };
                     lista.Add(i);
                 }
                 i.Base += valor(e, "Base");
