@@ -73,24 +73,40 @@ namespace fael.Tests
         [Fact]
         public void Reporte_ConDialogoPasaElParametroDelScript()
         {
+            const string etiqueta = "<Controls><Control><Type>Label</Type><Name>lblValor</Name><Text>Sucursal Norte</Text><Location>10,10</Location><Size>200,20</Size><FontName>DejaVu Sans</FontName>";
+            const string parametro = "eRuntime.AddParameter('pElegido', eRuntime.GetValueControl('lblValor'));";
+            Assert.Contains("Valor elegido: Sucursal Norte", Dialogo("<FontSize>8</FontSize><OnOK>aceptar()</OnOK></Dialogo1>" + etiqueta + "<FontSize>8</FontSize></Control></Controls>",
+                "function aceptar() { " + parametro + " return true; }", false));
+            // Un script que no devuelve nada deja aceptar; sin tamaño de letra el control se ve con el de omisión.
+            Assert.Contains("Valor elegido: Sucursal Norte", Dialogo("<OnOK>aceptar()</OnOK></Dialogo1>" + etiqueta + "</Control></Controls>", "function aceptar() { " + parametro + " }", false));
+            // Sin script el diálogo también se acepta; el paquete trae una subcarpeta.
+            Assert.Contains("Valor elegido:", Dialogo("</Dialogo1>" + etiqueta + "</Control></Controls>", null, true));
+        }
+
+        /// <summary>Corre un reporte con el diálogo dado, lo acepta y devuelve el texto del PDF.</summary>
+        static string Dialogo(string dialogo, string script, bool subcarpeta)
+        {
             string paquete = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".erpt");
             using (ZipArchive zip = ZipFile.Open(paquete, ZipArchiveMode.Create))
             {
                 Agregar(zip, "reporte.xml", "<Reporte><Bloque Alto=\"10\"><Texto X=\"0\" Y=\"0\" W=\"150\" H=\"5\" Valor=\"Valor elegido: {pElegido}\"/></Bloque></Reporte>");
-                Agregar(zip, "dialog.xml", "<Dialogos><Dialogo1><Text>Parámetros</Text><FontName>DejaVu Sans</FontName><FontSize>8</FontSize><OnOK>aceptar()</OnOK></Dialogo1>"
-                    + "<Controls><Control><Type>Label</Type><Name>lblValor</Name><Text>Sucursal Norte</Text><Location>10,10</Location><Size>200,20</Size><FontName>DejaVu Sans</FontName><FontSize>8</FontSize></Control></Controls></Dialogos>");
-                Agregar(zip, "functions.js", "function aceptar() { eRuntime.AddParameter('pElegido', eRuntime.GetValueControl('lblValor')); return true; }");
+                Agregar(zip, "dialog.xml", "<Dialogos><Dialogo1><Text>Parámetros</Text><FontName>DejaVu Sans</FontName>" + dialogo + "</Dialogos>");
+                if (script != null)
+                    Agregar(zip, "functions.js", script);
+                if (subcarpeta)
+                    Agregar(zip, "imagenes/nota.txt", "x");
             }
             string carpeta = Carpeta();
             bool ok = false;
             cReport rpt = new cReport(Datos.Base());
             Ui.Ejecutar(() =>
             {
-                Ui.Cuando("Dialog", d => Ui.Controles<Button>(d).First(b => b.Text == "&Aceptar").PerformClick());
+                Ui.Cuando("Dialog", d => { Ui.Controles<Button>(d).First(b => b.Text == "&Aceptar").PerformClick(); if (d.DialogResult != DialogResult.OK) d.Close(); });
                 ok = rpt.EjecutarReporte(paquete, cReport.Action.SaveAS, 0, new Parameters(), "dialogo", carpeta);
             });
             Assert.True(ok, rpt.stLastError);
-            Assert.Contains("Valor elegido: Sucursal Norte", TextoPdf(carpeta + "dialogo.pdf"));
+            Assert.True(File.Exists(carpeta + "dialogo.pdf"), "El diálogo no se aceptó.");
+            return TextoPdf(carpeta + "dialogo.pdf");
         }
 
         static void Agregar(ZipArchive zip, string nombre, string texto)

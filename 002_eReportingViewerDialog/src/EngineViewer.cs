@@ -183,15 +183,17 @@ namespace eReporting.Viewer.Dialog
                     Formulario.Add(control);
 
                 // The script runtime receives the controls before the form is shown, so OnLoad
-                // scripts can already reach them.
-                Runtime.SetObject(Formulario);
+                // scripts can already reach them. With no script there is no runtime.
+                if (Runtime != null)
+                    Runtime.SetObject(Formulario);
 
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     // Only parameters that the scripts put into Runtime.Parametros are copied to
                     // par. Control values are not read here.
-                    foreach (Parameters Para in Runtime.Parametros)
-                        par.Add(Para.Name, Para.Value);
+                    if (Runtime != null)
+                        foreach (Parameters Para in Runtime.Parametros)
+                            par.Add(Para.Name, Para.Value);
 
                     form_return = 1;
                 }
@@ -374,7 +376,8 @@ namespace eReporting.Viewer.Dialog
             #region "Variables Normales"
 
             string fontname = "";
-            float fontsize = 0;
+            // Without a fontsize element the control keeps the size of its current font.
+            float fontsize = control.Font.Size;
             GraphicsUnit unit = GraphicsUnit.Point;
             bool italic = false;
             bool bold = false;
@@ -386,7 +389,7 @@ namespace eReporting.Viewer.Dialog
             #region "Variables eventCalendar"
 
             string Cal_fontname = "";
-            float Cal_fontsize = 0;
+            float Cal_fontsize = control.Font.Size;
             GraphicsUnit Cal_unit = GraphicsUnit.Point;
             bool Cal_italic = false;
             bool Cal_bold = false;
@@ -621,7 +624,7 @@ namespace eReporting.Viewer.Dialog
         {
             try
             {
-                return Convert.ToBoolean(o);
+                return o == null || Convert.ToBoolean(o);
             }
             catch (Exception)
             {
@@ -634,7 +637,8 @@ namespace eReporting.Viewer.Dialog
             {
                 // Parameters are cleared before the OK script runs, so each accept attempt starts
                 // from an empty list that the script fills again.
-                Runtime.Parametros.Clear();
+                if (Runtime != null)
+                    Runtime.Parametros.Clear();
 
                 if (EjecutarScript && OnOK_ != "")
                 {
@@ -721,9 +725,8 @@ namespace eReporting.Viewer.Dialog
 
         private System.Drawing.Font CreateFont(string FontName, float FontSize, System.Drawing.GraphicsUnit unit, bool Italic, bool Bold, bool Underline, bool strikeout)
         {
-            // With no style flag set, this font is returned, and the unit argument is not applied
-            // to it.
-            Font _nfont = new Font(FontName, FontSize);
+            // With no style flag set, this regular font in the requested unit is returned.
+            Font _nfont = new Font(FontName, FontSize, FontStyle.Regular, unit);
 
             // The branches cover every combination of the four flags, testing the widest
             // combinations first. Each branch passes the requested unit.

@@ -158,12 +158,13 @@ namespace eReporting.Viewer.Reporting
             // Cleared first so a stale message from an earlier run is never reported after
             // success.
             stLastError = "";
+            string tPath = "";
             try
             {
                 Guid myGuid = Guid.NewGuid();
                 // A new GUID without dashes gives each run its own temp folder, so concurrent or
                 // repeated runs never share extracted files.
-                string tPath = System.IO.Path.GetTempPath() + myGuid.ToString().Replace("-", "");
+                tPath = System.IO.Path.GetTempPath() + myGuid.ToString().Replace("-", "");
 
                 FastZip LectorZipFile = new FastZip();
                 // An empty filter string extracts every entry in the package.
@@ -190,14 +191,13 @@ namespace eReporting.Viewer.Reporting
                     ScriptFunctionsCode = ScriptSourceCode;
                 }
                 
-                // Only top-level files are deleted; Directory.Delete without recursion throws if
-                // the package held subfolders, and that exception makes the whole call return
-                // false even though all content was read.
+                // The folder is deleted with its subfolders, so a package that holds folders
+                // still runs.
                 foreach(var file in System.IO.Directory.GetFiles(tPath))
                 {
                     System.IO.File.Delete(file);
                 }
-                System.IO.Directory.Delete(tPath);
+                System.IO.Directory.Delete(tPath, true);
 
                 // All content is in memory by now, so the temp folder is already gone when the
                 // report runs.
@@ -206,6 +206,9 @@ namespace eReporting.Viewer.Reporting
             catch (Exception ex)
             {
                 stLastError = ex.Message;
+                // A failed read leaves no extracted files behind.
+                if (System.IO.Directory.Exists(tPath))
+                    System.IO.Directory.Delete(tPath, true);
                 return false;
             }
         }
@@ -290,8 +293,8 @@ namespace eReporting.Viewer.Reporting
                         eReporting.Viewer.Reporting.Reader.ctrlReader ctrlViewer = new eReporting.Viewer.Reporting.Reader.ctrlReader();
                         ctrlViewer.Initialize(Source, driver, parameters, this._UserID, this._UserName, oControls, this._Titulo, this._Titulo2, this._Subtitulo, this._Subtitulo2, this._Pie, ReportName, xmlContent);
                         ctrlViewer.Dock = DockStyle.Fill;
-                        // Created for every action but shown and disposed only for ShowReport;
-                        // other actions leave it undisposed.
+                        // Created for every action but shown only for ShowReport; it is disposed
+                        // after the switch for the other actions.
                         eReporting.Viewer.Reporting.Reader.dlgReader dlgViewer = new eReporting.Viewer.Reporting.Reader.dlgReader();
 
                         switch (action)
@@ -326,6 +329,8 @@ namespace eReporting.Viewer.Reporting
                             default:
                                 break;
                         }
+                        if (dlgViewer != null)
+                            dlgViewer.Dispose();
                         // ShowInContainer returns as soon as the control is added, not when the
                         // user finishes with it.
                         return true;
