@@ -85,10 +85,8 @@ namespace welviza.engine.cfd.tools
             }
             catch (Exception)
             {
-                // Any failure here, including a missing file or an unreadable path, is reported as
-                // Version99, so readXML rejects it as "not a CFDI" rather than showing the
-                // underlying error message.
-                return Version.Version99;
+                // A missing or unreadable file reaches the caller with its own message.
+                throw;
             }
         }
     }
@@ -355,7 +353,9 @@ namespace welviza.engine.cfd.tools
                                 values.Folio = attribute.Value.ToString();
                                 break;
                             case Atributo40.Version:
-                                values.Version = attribute.Value.ToString();
+                                // The stamp carries its own Version; only the root's counts.
+                                if (node.LocalName == "Comprobante")
+                                    values.Version = attribute.Value.ToString();
                                 break;
                             case Atributo40.TipoCambio:
                                 values.TipoCambio = attribute.Value.ToString();
@@ -398,7 +398,7 @@ namespace welviza.engine.cfd.tools
                 XmlNode nodeDomicilio = null;
                 foreach (XmlNode node1 in node.ChildNodes)
                 {
-                    if (node1.LocalName == "DomicilioFiscal" || node1.LocalName == "ExpedidoEn")
+                    if (node1.LocalName == "DomicilioFiscal" || (node1.LocalName == "ExpedidoEn" && nodeDomicilio == null))
                     {
                         nodeDomicilio = node1;
                     }
@@ -602,9 +602,11 @@ namespace welviza.engine.cfd.tools
                 values.Detalle = new List<cDetalle>();
                 foreach (XmlNode child in node.ChildNodes)
                 {
+                    // Each child of Conceptos but a comment becomes one detail. Values that are
+                    // missing or fail to parse keep the cDetalle defaults.
+                    if (child.NodeType == XmlNodeType.Comment)
+                        continue;
                     cDetalle detalle = new cDetalle();
-                    // Each child of Conceptos becomes one detail, comment nodes included. Values
-                    // that are missing or fail to parse keep the cDetalle defaults.
                     foreach (XmlAttribute attribute in child.Attributes)
                     {
                         try
@@ -688,6 +690,8 @@ namespace welviza.engine.cfd.tools
                 }
                 foreach (XmlNode child in nodeImpuesto.ChildNodes)
                 {
+                    if (child.NodeType == XmlNodeType.Comment)
+                        continue;
                     Entities.Impuestos impuesto = new Entities.Impuestos();
                     foreach (XmlAttribute attribute in child.Attributes)
                     {

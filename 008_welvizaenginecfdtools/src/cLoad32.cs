@@ -344,7 +344,9 @@ namespace welviza.engine.cfd.tools
                                 }
                             case Atributo.version:
                                 {
-                                    values.Version = objAtt.Value.ToString();
+                                    // The stamp carries its own version; only the root's counts.
+                                    if (node.LocalName == "Comprobante")
+                                        values.Version = objAtt.Value.ToString();
                                     break;
                                 }
                             case Atributo.TipoCambio:
@@ -382,9 +384,9 @@ namespace welviza.engine.cfd.tools
                 XmlNode domicilioNode = null;
                 foreach (XmlNode n in node.ChildNodes)
                 {
-                    // This loop does not stop at the first match, so if both DomicilioFiscal and
-                    // ExpedidoEn exist, the later one in document order gives the issuer address.
-                    if (n.LocalName == "DomicilioFiscal" || n.LocalName == "ExpedidoEn")
+                    // DomicilioFiscal gives the issuer address; ExpedidoEn is used only when there
+                    // is no fiscal address.
+                    if (n.LocalName == "DomicilioFiscal" || (n.LocalName == "ExpedidoEn" && domicilioNode == null))
                     {
                         domicilioNode = n;
                     }
@@ -649,13 +651,14 @@ namespace welviza.engine.cfd.tools
                 values.LimpiarPropiedades_Detalle();
                 values.Detalle = new List<cDetalle>();
 
-                // Each child of Conceptos becomes one line item, even a child with none of the
-                // known attributes. The fields it lacks keep the cDetalle defaults.
+                // Each child of Conceptos but a comment becomes one line item, even a child with
+                // none of the known attributes. The fields it lacks keep the cDetalle defaults.
                 foreach (XmlNode n in node.ChildNodes)
                 {
+                    // A comment child has no attributes and is not a line item.
+                    if (n.NodeType == XmlNodeType.Comment)
+                        continue;
                     cDetalle detalle = new cDetalle();
-                    // A comment child has a null Attributes collection, so this loop would throw
-                    // and readXML would fail.
                     foreach (XmlAttribute objAtt in n.Attributes)
                     {
                         try
@@ -758,10 +761,11 @@ namespace welviza.engine.cfd.tools
                 {
                     return false;
                 }
-                // This loop also reads the attributes of comment children, which have none, so a
-                // comment here throws.
+                // Comment children have no attributes and are skipped.
                 foreach (XmlNode n in trasladosNode.ChildNodes)
                 {
+                    if (n.NodeType == XmlNodeType.Comment)
+                        continue;
                     Impuestos impuesto = new Impuestos();
                     foreach (XmlAttribute objAtt in n.Attributes)
                     {

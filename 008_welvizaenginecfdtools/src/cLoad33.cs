@@ -333,7 +333,9 @@ namespace welviza.engine.cfd.tools
                                 }
                             case Atributo33.Version:
                                 {
-                                    values.Version = att.Value.ToString();
+                                    // The stamp carries its own Version; only the root's counts.
+                                    if (node.LocalName == "Comprobante")
+                                        values.Version = att.Value.ToString();
                                     break;
                                 }
                             case Atributo33.TipoCambio:
@@ -383,7 +385,7 @@ namespace welviza.engine.cfd.tools
                 XmlNode dom_fis = null;
                 foreach (XmlNode _node in node.ChildNodes)
                 {
-                    if (_node.LocalName == "DomicilioFiscal" || _node.LocalName == "ExpedidoEn")
+                    if (_node.LocalName == "DomicilioFiscal" || (_node.LocalName == "ExpedidoEn" && dom_fis == null))
                     {
                         dom_fis = _node;
                     }
@@ -600,6 +602,8 @@ namespace welviza.engine.cfd.tools
                 values.Detalle = new List<Entities.cDetalle>();
                 foreach (XmlNode conc in node.ChildNodes)
                 {
+                    if (conc.NodeType == XmlNodeType.Comment)
+                        continue;
                     Entities.cDetalle det = new cDetalle();
                     foreach (XmlAttribute att in conc.Attributes)
                     {
@@ -691,6 +695,8 @@ namespace welviza.engine.cfd.tools
 
                 foreach (XmlNode _node in impto.ChildNodes)
                 {
+                    if (_node.NodeType == XmlNodeType.Comment)
+                        continue;
                     // Unreadable attributes leave this entry at its defaults.
                     Impuestos imp = new Impuestos();
                     foreach (XmlAttribute att in _node.Attributes)

@@ -20,8 +20,8 @@ namespace welviza.engine.cfd.tools
         XmlDocument xml;
         string xmlpath = "";
         /// <summary>
-        /// The reader is created once and shared by ValidateStruct and isUTF8. Each of them
-        /// continues from wherever the other left it.
+        /// The reader is opened by ValidateStruct and isUTF8 and closed before each returns, so
+        /// every call reads the file from its start.
         /// </summary>
         private XmlTextReader Reader;
         bool _isValid;
@@ -73,13 +73,17 @@ namespace welviza.engine.cfd.tools
                 }
 
                 XmlReaderSettings rs = new XmlReaderSettings();
+                // Without a schema validation type the reader checks nothing against the schemas.
+                rs.ValidationType = ValidationType.Schema;
                 foreach (string path in XDSPath)
                 {
                     // Each schema file is read with the same handler, so schema load errors also
                     // count as invalid.
-                    var sr = new StreamReader(path);
-                    XmlSchema schema = XmlSchema.Read(sr, new ValidationEventHandler(ReaderSettings_ValidationEventHandler));
-                    rs.Schemas.Add(schema);
+                    using (var sr = new StreamReader(path))
+                    {
+                        XmlSchema schema = XmlSchema.Read(sr, new ValidationEventHandler(ReaderSettings_ValidationEventHandler));
+                        rs.Schemas.Add(schema);
+                    }
                 }
                 rs.ValidationEventHandler += new ValidationEventHandler(ReaderSettings_ValidationEventHandler);
 
@@ -99,6 +103,13 @@ namespace welviza.engine.cfd.tools
             {
                 _ResultMessage = ex.Message;
                 return false;
+            }
+            finally
+            {
+                // The file is closed so that the next check reads it from its start.
+                if (Reader != null)
+                    Reader.Close();
+                Reader = null;
             }
         }
 
@@ -146,6 +157,13 @@ namespace welviza.engine.cfd.tools
             {
                 _ResultMessage = ex.Message;
                 return false;
+            }
+            finally
+            {
+                // The file is closed so that the next check reads it from its start.
+                if (Reader != null)
+                    Reader.Close();
+                Reader = null;
             }
         }
         #endregion
