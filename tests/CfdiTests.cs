@@ -82,6 +82,10 @@ namespace fael.Tests
             GlobalConfig global = new GlobalConfig(driver, new password(), "");
             Assert.Equal("12345678a", global.ContraseniaPrivateKey);
             cfd2 cfd = Factura(driver, 2);
+            // Una línea que no es objeto de impuesto no suma su IVA al resumen.
+            dcfd2 sinObjeto = Linea("S001", 1, 100, 0.16m, 0);
+            sinObjeto.c_ObjetoImp = "01";
+            cfd.detalle.Add(sinObjeto);
             Comprobante c = new Comprobante();
             cComprobante.CreateComprobante(c, cfd, Emisor(driver), Cliente(driver, 2), "MXN", 1, global, 2, driver);
             c.TipoDeComprobante = c_TipoDeComprobante.I; c.FormaPago = c_FormaPago.Item01; c.FormaPagoSpecified = true;
@@ -99,11 +103,12 @@ namespace fael.Tests
             Assert.Equal("2026-03-02T10:15:00", raiz.GetAttribute("Fecha"));
             Assert.Equal("I", raiz.GetAttribute("TipoDeComprobante"));
             Assert.Equal(436m, decimal.Parse(raiz.GetAttribute("Total"), System.Globalization.CultureInfo.InvariantCulture));
-            Assert.Equal(3, raiz.SelectNodes("cfdi:Conceptos/cfdi:Concepto", Ns).Count);
+            Assert.Equal(4, raiz.SelectNodes("cfdi:Conceptos/cfdi:Concepto", Ns).Count);
             Assert.Equal("31161500", ((XmlElement)raiz.SelectSingleNode("cfdi:Conceptos/cfdi:Concepto", Ns)).GetAttribute("ClaveProdServ"));
             Assert.Equal("Exento", ((XmlElement)raiz.SelectSingleNode("cfdi:Conceptos/cfdi:Concepto[@NoIdentificacion='E001']/cfdi:Impuestos/cfdi:Traslados/cfdi:Traslado", Ns)).GetAttribute("TipoFactor"));
             Assert.Equal(20m, decimal.Parse(((XmlElement)raiz.SelectSingleNode("cfdi:Impuestos/cfdi:Retenciones/cfdi:Retencion[@Impuesto='001']", Ns)).GetAttribute("Importe"), System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal(56m, decimal.Parse(((XmlElement)raiz.SelectSingleNode("cfdi:Impuestos", Ns)).GetAttribute("TotalImpuestosTrasladados"), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(350m, decimal.Parse(((XmlElement)raiz.SelectSingleNode("cfdi:Impuestos/cfdi:Traslados/cfdi:Traslado[@TasaOCuota='0.160000']", Ns)).GetAttribute("Base"), System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal("601", ((XmlElement)raiz.SelectSingleNode("cfdi:Emisor", Ns)).GetAttribute("RegimenFiscal"));
 
             string cadena = docfd.CadenaOriginalCFDI(doc);
@@ -136,8 +141,16 @@ namespace fael.Tests
                 det.detalle_impuestodr = new List<Entity>();
                 pago.detalle_pago.Add(det);
             }
+            // Un pago en dólares con IVA: los totales del recibo van en pesos.
+            cfd2_pago usd = new cfd2_pago();
+            usd.fecha = pago.fecha; usd.formapago = "03"; usd.moneda = "USD"; usd.tipocambio = 20; usd.monto = 116;
+            cfd2_detalle_pago detUsd = new cfd2_detalle_pago();
+            detUsd.id_documento = Guid.NewGuid().ToString().ToUpper(); detUsd.folio = "2"; detUsd.serie = "A"; detUsd.moneda = "USD"; detUsd.tipocambio = 1; detUsd.parcialidad = 1;
+            detUsd.saldoanterior = 116; detUsd.importepagado = 116; detUsd.c_ObjetoImpDR = "02";
+            detUsd.detalle_impuestodr = new List<Entity> { new detalle_pago_impuestodr { EsTraslado = true, Impuesto = "002", TipoFactor = "Tasa", TasaCuota = 0.16m, Base = 100, Importe = 16 } };
+            usd.detalle_pago = new List<Entity> { detUsd };
             Comprobante c = new Comprobante();
-            cComprobante.CreateComprobantePago(c, cfd, Emisor(driver), Cliente(driver, 2), 2, driver, new List<cfd2_pago> { pago });
+            cComprobante.CreateComprobantePago(c, cfd, Emisor(driver), Cliente(driver, 2), 2, driver, new List<cfd2_pago> { pago, usd });
             string archivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             docfd d = Motor(global);
             Assert.True(d.GenerarXML(c, archivo) != "", d.stLastError);
@@ -146,8 +159,11 @@ namespace fael.Tests
             XmlElement pagos = (XmlElement)x.SelectSingleNode("/cfdi:Comprobante/cfdi:Complemento/pago20:Pagos", Ns);
             Assert.NotNull(pagos);
             Assert.Equal("P", x.DocumentElement.GetAttribute("TipoDeComprobante"));
-            Assert.Equal(700m, decimal.Parse(((XmlElement)pagos.SelectSingleNode("pago20:Totales", Ns)).GetAttribute("MontoTotalPagos"), System.Globalization.CultureInfo.InvariantCulture));
-            XmlNodeList docs = pagos.SelectNodes("pago20:Pago/pago20:DoctoRelacionado", Ns);
+            XmlElement totales = (XmlElement)pagos.SelectSingleNode("pago20:Totales", Ns);
+            Assert.Equal(3020m, decimal.Parse(totales.GetAttribute("MontoTotalPagos"), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(2000m, decimal.Parse(totales.GetAttribute("TotalTrasladosBaseIVA16"), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(320m, decimal.Parse(totales.GetAttribute("TotalTrasladosImpuestoIVA16"), System.Globalization.CultureInfo.InvariantCulture));
+            XmlNodeList docs = pagos.SelectNodes("pago20:Pago[1]/pago20:DoctoRelacionado", Ns);
             Assert.Equal(2, docs.Count);
             Assert.Equal(0m, decimal.Parse(((XmlElement)docs[0]).GetAttribute("ImpSaldoInsoluto"), System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal(800m, decimal.Parse(((XmlElement)docs[1]).GetAttribute("ImpSaldoInsoluto"), System.Globalization.CultureInfo.InvariantCulture));

@@ -128,7 +128,7 @@ namespace welviza.engine.cfdv40
                         // summary nodes are written.
                         notFound = false;
                         foreach (var _ieps in lieps)
-                            if (dcfd.tasa_ieps == _ieps.Tasa)
+                            if (dcfd.tasa_ieps == _ieps.Tasa && concepto.ObjetoImp == c_ObjetoImp.Item02)
                             {
                                 _ieps.Base += importexfila;
                                 _ieps.Importe += dcfd.ieps;
@@ -136,9 +136,8 @@ namespace welviza.engine.cfdv40
                                 break;
                             }
 
-                        // The flag is true when a matching rate was found. A new rate bucket is
-                        // only opened for lines whose ObjetoImp is 02. A later 02 line can still
-                        // add into a bucket even if it was opened by another line.
+                        // The flag is true when a matching rate was found. Only lines whose
+                        // ObjetoImp is 02 open or add into a rate bucket.
                         if (!notFound)
                             if (concepto.ObjetoImp == c_ObjetoImp.Item02)
                                 lieps.Add(new ieps(dcfd.tasa_ieps, dcfd.ieps, importexfila));
@@ -168,7 +167,7 @@ namespace welviza.engine.cfdv40
                         conceptoTraslados.Add(concepctoTraslado);
                         notFound = false;
                         foreach (var _iva in ivas)
-                            if (dcfd.tasa == _iva.Tasa)
+                            if (dcfd.tasa == _iva.Tasa && concepto.ObjetoImp == c_ObjetoImp.Item02)
                             {
                                 _iva.Base += importexfila;
                                 _iva.Importe += dcfd.iva;
@@ -196,7 +195,7 @@ namespace welviza.engine.cfdv40
 
                         notFound = false;
                         foreach (var _iva in ivas)
-                            if (dcfd.tasa == _iva.Tasa)
+                            if (dcfd.tasa == _iva.Tasa && concepto.ObjetoImp == c_ObjetoImp.Item02)
                             {
                                 _iva.Base += importexfila;
                                 _iva.Importe += dcfd.iva;
@@ -600,10 +599,10 @@ namespace welviza.engine.cfdv40
                     // TipoCambioP is only emitted for foreign currencies at this point. The tax
                     // block further below forces it on whenever the payment carries taxes.
                     ppago.TipoCambioPSpecified = ppago.MonedaP != c_Moneda.MXN && ppago.MonedaP != c_Moneda.XXX;
-                    // Monto is rounded to two decimals and summed into MontoTotalPagos, so the
-                    // total equals the sum of the rounded amounts.
+                    // Monto is rounded to two decimals and summed into MontoTotalPagos in pesos,
+                    // converted with TipoCambioP like the tax totals.
                     ppago.Monto = Math.Round(pago.monto, decimalmxn);
-                    TotalPagos += ppago.Monto;
+                    TotalPagos += Math.Round(ppago.Monto * ppago.TipoCambioP, decimalmxn);
 
                     if (!string.IsNullOrWhiteSpace(pago.numOperacion))
                         ppago.NumOperacion = pago.numOperacion;
@@ -804,44 +803,43 @@ namespace welviza.engine.cfdv40
                             string tasa8 = "0.080000";
                             string tasa0 = "0.000000";
 
-                            // Each Sum is rounded to two decimals, then added to the receipt-wide
-                            // totals. Transfer totals are not converted by TipoCambioP, while
-                            // retention totals below are multiplied by it.
+                            // Each Sum is converted with TipoCambioP, like the retention totals
+                            // below, rounded to two decimals and added to the receipt-wide totals.
                             baseIva16 += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
                                 && x.TipoFactorP == c_TipoFactor.Tasa
-                                && x.TasaOCuotaP == tasa16).Sum(x => x.BaseP), decimalmxn);
+                                && x.TasaOCuotaP == tasa16).Sum(x => x.BaseP) * ppago.TipoCambioP, decimalmxn);
 
                             impIva16 += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
                                  && x.TipoFactorP == c_TipoFactor.Tasa
-                                 && x.TasaOCuotaP == tasa16).Sum(x => x.ImporteP), decimalmxn);
+                                 && x.TasaOCuotaP == tasa16).Sum(x => x.ImporteP) * ppago.TipoCambioP, decimalmxn);
 
 
                             baseIva8 += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
                                 && x.TipoFactorP == c_TipoFactor.Tasa
-                                && x.TasaOCuotaP == tasa8).Sum(x => x.BaseP), decimalmxn);
+                                && x.TasaOCuotaP == tasa8).Sum(x => x.BaseP) * ppago.TipoCambioP, decimalmxn);
 
                             impIva8 += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
                                 && x.TipoFactorP == c_TipoFactor.Tasa
-                                && x.TasaOCuotaP == tasa8).Sum(x => x.ImporteP), decimalmxn);
+                                && x.TasaOCuotaP == tasa8).Sum(x => x.ImporteP) * ppago.TipoCambioP, decimalmxn);
 
 
                             baseIva0 += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
                                 && x.TipoFactorP == c_TipoFactor.Tasa
-                                && x.TasaOCuotaP == tasa0).Sum(x => x.BaseP), decimalmxn);
+                                && x.TasaOCuotaP == tasa0).Sum(x => x.BaseP) * ppago.TipoCambioP, decimalmxn);
 
                             impIva0 += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
                                  && x.TipoFactorP == c_TipoFactor.Tasa
-                                 && x.TasaOCuotaP == tasa0).Sum(x => x.ImporteP), decimalmxn);
+                                 && x.TasaOCuotaP == tasa0).Sum(x => x.ImporteP) * ppago.TipoCambioP, decimalmxn);
 
                             exento += Math.Round(ltraslado.Where(
                                 x => x.ImpuestoP == c_Impuesto.Item002
-                                && x.TipoFactorP == c_TipoFactor.Exento).Sum(x => x.BaseP), decimalmxn);
+                                && x.TipoFactorP == c_TipoFactor.Exento).Sum(x => x.BaseP) * ppago.TipoCambioP, decimalmxn);
 
                         }
                         if (lretencion.Count > 0)

@@ -191,7 +191,8 @@ namespace welviza.engine.cfdv40.ui
         {
             ComboBox cmb = (ComboBox)sender;
 
-            if (cmb.Tag != null)
+            // The stored unit comes back only when the user closed the list without choosing.
+            if (cmb.Tag != null && cmb.SelectedItem == null)
             {
                 cUnidades u = (cUnidades)cmb.Tag;
                 cmb.Items.Add(new cUnidades(u.unidad, u.vunidad, u.factor));
@@ -235,7 +236,8 @@ namespace welviza.engine.cfdv40.ui
             {
                 if (!this.Validar()) { return false; }
 
-                if (this.concepto == null)
+                // The code is checked for a new concept and for one whose code changed.
+                if (this.concepto == null || this.concepto.codigo != this.txtCodigo.Text.Trim())
                 {
                     Welviza.Driver.Core.Parameters parametros = new Welviza.Driver.Core.Parameters();
                     parametros.Add("pCodigo", this.txtCodigo.Text.Trim());
@@ -247,7 +249,9 @@ namespace welviza.engine.cfdv40.ui
                         this.txtCodigo.Focus();
                         return false;
                     }
-
+                }
+                if (this.concepto == null)
+                {
                     this.concepto = new entityframework.fael.concepto();
                 }
                 
@@ -279,6 +283,11 @@ namespace welviza.engine.cfdv40.ui
                     this.concepto.factor2 = ((cUnidades)this.cmbunidad2.SelectedItem).factor * this.concepto.vunidad2;
                     this.concepto.clvunidad2 = this.txtclv2.Text.Trim();
                 }
+                else
+                {
+                    this.concepto.unidad2 = this.concepto.clvunidad2 = "";
+                    this.concepto.vunidad2 = this.concepto.factor2 = 0;
+                }
 
                 if (this.txtunidad3.Text.Trim() != "" && this.vunidad3.Value > 0 && this.cmbunidad3.SelectedItem != null)
                 {
@@ -286,6 +295,11 @@ namespace welviza.engine.cfdv40.ui
                     this.concepto.vunidad3 = this.vunidad3.Value;
                     this.concepto.factor3 = ((cUnidades)this.cmbunidad3.SelectedItem).factor * this.concepto.vunidad3;
                     this.concepto.clvunidad3 = this.txtclv3.Text.Trim();
+                }
+                else
+                {
+                    this.concepto.unidad3 = this.concepto.clvunidad3 = "";
+                    this.concepto.vunidad3 = this.concepto.factor3 = 0;
                 }
 
                 if (this.txtunidad4.Text.Trim() != "" && this.vunidad4.Value > 0 && this.cmbunidad4.SelectedItem != null)
@@ -295,6 +309,11 @@ namespace welviza.engine.cfdv40.ui
                     this.concepto.factor4 = ((cUnidades)this.cmbunidad4.SelectedItem).factor * this.concepto.vunidad4;
                     this.concepto.clvunidad4 = this.txtclv4.Text.Trim();
                 }
+                else
+                {
+                    this.concepto.unidad4 = this.concepto.clvunidad4 = "";
+                    this.concepto.vunidad4 = this.concepto.factor4 = 0;
+                }
 
                 if (this.txtunidad5.Text.Trim() != "" && this.vunidad5.Value > 0 && this.cmbunidad5.SelectedItem != null)
                 {
@@ -302,6 +321,11 @@ namespace welviza.engine.cfdv40.ui
                     this.concepto.vunidad5 = this.vunidad5.Value;
                     this.concepto.factor5 = ((cUnidades)this.cmbunidad5.SelectedItem).factor * this.concepto.vunidad5;
                     this.concepto.clvunidad5 = this.txtclv5.Text.Trim();
+                }
+                else
+                {
+                    this.concepto.unidad5 = this.concepto.clvunidad5 = "";
+                    this.concepto.vunidad5 = this.concepto.factor5 = 0;
                 }
 
                 if (this.chkIsr.Checked)
@@ -725,8 +749,8 @@ namespace welviza.engine.cfdv40.ui
 
         private void CalcularPrecioIVA()
         {
-            if (this.txtPrecio.Text.Trim() == "") { return; }
-            decimal prc = Convert.ToDecimal(this.txtPrecio.Text.Trim());
+            decimal prc;
+            if (!decimal.TryParse(this.txtPrecio.Text.Trim(), out prc)) { return; }
 
             if (this.nIva.Value > 0)
             {
@@ -742,8 +766,8 @@ namespace welviza.engine.cfdv40.ui
 
         private void CalcularPrecioIEPS()
         {
-            if (this.txtPrecio.Text.Trim() == "") { return; }
-            decimal prc = Convert.ToDecimal(this.txtPrecio.Text.Trim());
+            decimal prc;
+            if (!decimal.TryParse(this.txtPrecio.Text.Trim(), out prc)) { return; }
 
             if (this.nIeps.Value > 0)
             {
@@ -790,6 +814,7 @@ namespace welviza.engine.cfdv40.ui
         private void txtPrecio_Leave(object sender, EventArgs e)
         {
             this.CalcularPrecioIVA();
+            this.CalcularPrecioIEPS();
         }
 
         private void chkExcento_CheckedChanged(object sender, EventArgs e)
