@@ -131,6 +131,10 @@ namespace fael.Tests
                     Assert.Contains(Ui.Mensajes, m => m.Contains("en espera"));
                     Assert.Contains("Correo enviado correctamente.", Ui.Mensajes);
                     Assert.Contains("To: cliente@example.com", smtp.Recibido("cliente@example.com"));
+                    // Un segundo aviso en la misma sesión lleva el folio fiscal de su comprobante.
+                    Cancelar(fc, otro.sys_pk, "02", "");
+                    string cuerpo = Convert.ToBase64String(Encoding.UTF8.GetBytes(new GlobalConfig(driver, new password(), "").MensajeC.Replace("@uuid", Leer(otro.sys_pk).folioSAT)));
+                    Assert.Contains(cuerpo, System.Text.RegularExpressions.Regex.Replace(smtp.Recibido(cuerpo.Substring(cuerpo.Length - 16)), "'\\s*b'", ""));
 
                     Ui.Menu(f, "btnCancelaciones");
                     dlgCancelaciones pendientes = Principal.Documento<dlgCancelaciones>(f);

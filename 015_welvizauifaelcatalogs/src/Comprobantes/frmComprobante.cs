@@ -582,7 +582,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                     if (ish > 0)
                         texto = texto + " + [ISH: " + ish.ToString(this.GlobalConfig.formatoMoneda) + "]";
                     if (retiva > 0)
-                        texto = texto + " + [Retención IVA: " + retiva.ToString(this.GlobalConfig.formatoMoneda) + "]";
+                        texto = texto + " - [Retención IVA: " + retiva.ToString(this.GlobalConfig.formatoMoneda) + "]";
                     if (retisr > 0)
                         texto = texto + " - [Retención ISR: " + retisr.ToString(this.GlobalConfig.formatoMoneda) + "]";
                     if (descuento > 0)
@@ -929,13 +929,17 @@ namespace welviza.ui.fael.catalogs.Comprobantes
             this.View.Finish();
         }
         /// <summary>
-        /// Finish must run on the thread that owns the window, hence the Invoke. There is no catch
-        /// here, so a null View raises to the caller.
+        /// Finish must run on the thread that owns the window, hence the Invoke. Like SetMessage,
+        /// a window that is already closed is skipped.
         /// </summary>
         private void ViewFinish()
         {
-            dFinish delFinish = new dFinish(_ViewFinish);
-            this.View.Invoke(delFinish);
+            try
+            {
+                dFinish delFinish = new dFinish(_ViewFinish);
+                this.View.Invoke(delFinish);
+            }
+            catch (Exception) { }
         }
         /// <summary>
         /// Stamping requires a configured emisor, a row with xml64 and no earlier stamp. The
@@ -1299,7 +1303,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                                 //  Verificar si la config esta para mandar solicitudes de cancelacion
                                 string email = this.dtgFacturas.CurrentRow.Cells["email"].Value.ToString();
                                 string folios = this.dtgFacturas.CurrentRow.Cells["foliosat"].Value.ToString();
-                                GlobalConfig.MensajeC = GlobalConfig.MensajeC.Replace("@uuid", folios);
+                                string mensajeC = GlobalConfig.MensajeC.Replace("@uuid", folios);
                                 if (String.IsNullOrWhiteSpace(email))
                                 {
                                     cFunctions.msg("No se encontró el correo del cliente.", MessageBoxIcon.Information);
@@ -1334,7 +1338,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                                 Thread t = new Thread(new ThreadStart(Wait));
                                 t.Start();
                                 Application.DoEvents();
-                                if (!mi.send(email, this.GlobalConfig.User, "", this.GlobalConfig.AsuntoC, this.GlobalConfig.MensajeC, true, "", MailPriority.Normal, null))
+                                if (!mi.send(email, this.GlobalConfig.User, "", this.GlobalConfig.AsuntoC, mensajeC, true, "", MailPriority.Normal, null))
                                 {
                                     t.Abort();
                                     Application.DoEvents();
