@@ -143,6 +143,10 @@ namespace fael.Tests
             Servidores.Iniciar();
             Driver driver = Datos.Base();
             GlobalConfig global = new GlobalConfig(driver, new password(), "");
+            // Un concepto sin identificador: el servidor lo rechaza y el aviso lo dice.
+            Welviza.Driver.Core.Parameters p = new Welviza.Driver.Core.Parameters();
+            p.Add("pCodigo", "S001");
+            Assert.Equal(1, driver.Execute("UPDATE concepto SET sys_guid = '' WHERE codigo = @pCodigo", p, Welviza.Driver.Core.Features.CommandType.CommandText));
             string etiqueta = null;
             Action sincronizar = () => Ui.Ejecutar(() =>
             {
@@ -152,6 +156,7 @@ namespace fael.Tests
             });
             sincronizar();
             Assert.Contains("Proceso finalizado.", Ui.Mensajes);
+            Assert.Contains(Ui.Mensajes, m => m.Contains("Falta el identificador (SysGuid)."));
             using (WebClient w = new WebClient { Encoding = System.Text.Encoding.UTF8 })
             {
                 Assert.Contains("\"Codigo\":\"P001\"", w.DownloadString(Servidores.Api + "conceptos"));

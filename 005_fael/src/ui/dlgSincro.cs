@@ -33,7 +33,7 @@ namespace fael.ui
 
         /// <summary>
         /// Any exception from Sincronizar reaches the user only as an error message box.
-        /// Sincronizar replaces every error with one generic text, so that text is what appears.
+        /// Sincronizar puts one generic text before every error message.
         /// </summary>
         private void btnProcess_Click(object sender,EventArgs e)
         {
@@ -258,13 +258,18 @@ namespace fael.ui
                 }
                 Cursor.Current = Cursors.Default;
                 dt = null;
+                // Rows the server rejected are listed with the count of those it accepted.
+                if (!string.IsNullOrWhiteSpace(slistErrors))
+                {
+                    cFunctions.msg("Registros procesados: " + procesados.ToString() + "\r\n" + slistErrors, MessageBoxIcon.Warning);
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // The cursor is restored on the error path too. The thrown text replaces the
-                // original message.
+                // The cursor is restored on the error path too. The original message follows the
+                // generic text.
                 Cursor.Current = Cursors.Default;
-                throw new Exception("Error inesperado, por favor inténtelo mas tarde.");
+                throw new Exception("Error inesperado, por favor inténtelo mas tarde.\r\n" + ex.Message);
             }
             // Reached only when no exception escaped, so a failure never shows the completion
             // message.
