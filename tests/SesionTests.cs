@@ -90,6 +90,10 @@ namespace fael.Tests
             {
                 Ui.Cuando<dlgConectarXP>(d =>
                 {
+                    // Un respaldo que otro programa tiene abierto no se copia, y se avisa.
+                    UiDialogos.ElegirRuta(minusculas);
+                    using (new FileStream(minusculas, FileMode.Open, FileAccess.Read, FileShare.None))
+                        Ui.Clic(d, "btnImport");
                     UiDialogos.ElegirRuta(minusculas);
                     Ui.Clic(d, "btnImport");
                     Elegir(d, rfc.ToLower());
@@ -99,6 +103,7 @@ namespace fael.Tests
                 main.conectarXP(Datos.Consultas, Datos.Comandos);
             });
             Assert.True(Ui.Mensajes.Contains("Emisor importado correctamente."), string.Join(" | ", Ui.Mensajes));
+            Assert.Contains(Ui.Mensajes, m => m.StartsWith("Error al importar el Emisor."));
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, rfc.ToLower() + ".sqlite")));
             Assert.False(File.Exists(archivo));
             Assert.DoesNotContain(cnn.getNamesConection(), n => n.StartsWith(rfc, StringComparison.OrdinalIgnoreCase));

@@ -72,7 +72,9 @@ namespace welviza.ui.fael.session
             dlgConectar d = new dlgConectar(AppName, true, PathRepositorio, CommandsName, QueriesName);
             // The dialog gets this session so it can store the chosen connection settings here.
             d.main = this;
-            if (d.ShowDialog() == DialogResult.OK) {
+            DialogResult resultado = d.ShowDialog();
+            d.Dispose();
+            if (resultado == DialogResult.OK) {
                 return true;
             }
             return false;
@@ -80,7 +82,9 @@ namespace welviza.ui.fael.session
         
         public bool conectarXP(string QueriesName, string CommandsName)  {
             dlgConectarXP d = new dlgConectarXP(AppName, true, PathRepositorio, this, QueriesName, CommandsName, pwd);
-            if (d.ShowDialog() == DialogResult.OK)
+            DialogResult resultado = d.ShowDialog();
+            d.Dispose();
+            if (resultado == DialogResult.OK)
             {
                 return true;
             }

@@ -410,8 +410,10 @@ namespace welviza.ui.fael.session
                 fbd.Dispose();
                 fbd = null;
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                msg("Error al exportar el Emisor." + Environment.NewLine + ex.Message, MessageBoxIcon.Hand);
+            }
         }
 
         private void btnImport_Click(object sender, EventArgs e)
@@ -448,6 +450,7 @@ namespace welviza.ui.fael.session
                     {
                         if (!cFunctions.Confirm("¿Seguro que desea restaurar la base de datos del Emisor seleccionado?\r\nEste proceso es irreversible y eliminará la información actual."))
                         {
+                            ofd.Dispose();
                             return;
                         }
                     }
@@ -467,8 +470,10 @@ namespace welviza.ui.fael.session
                 ofd.Dispose();
                 ofd = null;
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                msg("Error al importar el Emisor." + Environment.NewLine + ex.Message, MessageBoxIcon.Hand);
+            }
         }
 
         protected override void Dispose(bool disposing)
