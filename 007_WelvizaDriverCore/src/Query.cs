@@ -27,9 +27,10 @@ namespace Welviza.Driver.Core
         public Query(String filePath, bool ver=false)
         {
             string[] ret = new string[2];
+            StreamReader file = null;
             try
             {
-                var file = new StreamReader(filePath);
+                file = new StreamReader(filePath);
                 string line = "";
 
                 // Each line must be "id=NAME|QUERY"; a line with no '|' throws on str[1] and ends
@@ -38,9 +39,8 @@ namespace Welviza.Driver.Core
                 {
                     string tmpstr = line;
                     string[] str;
-                    // Only the first two pieces are kept, so a '|' inside the query text cuts it
-                    // short.
-                    str = tmpstr.Split('|');
+                    // Only the first '|' separates, so a '|' inside the query text stays in it.
+                    str = tmpstr.Split(new char[] { '|' }, 2);
                     string[] ret2 = new string[2];
                     // Removes every "id=", not only a leading one.
                     ret2[0] = str[0].Replace("id=", "");
@@ -57,6 +57,8 @@ namespace Welviza.Driver.Core
             }
             catch (Exception ex)
             {
+                if (file != null)
+                    file.Close();
                 this.LastError = "Error en: " + ex.Source + "\r\nMensaje del servidor: " + ex.Message;
             }
         }

@@ -47,7 +47,7 @@ namespace welviza.entityframework.fael
             this.fields.Add("sellodigital", new Field("sellodigital", "string", "65535", false, false, null, false, ""));
             this.fields.Add("sellodigitalSAT", new Field("sellodigitalSAT", "string", "65535", false, false, null, false, ""));
             this.fields.Add("cadenaoriginal", new Field("cadenaoriginal", "string", "65535", false, false, null, false, ""));
-            this.fields.Add("cadenaoriginalSAT", new Field("cadenaoriginalSAT", "string", "65335", false, false, null, false, ""));
+            this.fields.Add("cadenaoriginalSAT", new Field("cadenaoriginalSAT", "string", "65535", false, false, null, false, ""));
             this.fields.Add("folioSAT", new Field("folioSAT", "string", "50", false, false, null, false, ""));
             this.fields.Add("fechacerSAT", new Field("fechacerSAT", "datetime", "", false, false, null, false, ""));
             this.fields.Add("xmlCFDI64", new Field("xmlCFDI64", "string", "65535", false, false, null, false, ""));

@@ -17,7 +17,7 @@ namespace welviza.entityframework.fael
         [Required(ErrorMessage = "Por favor ingrese el código")]
         public string codigo { get; set; }
         [Required(ErrorMessage = "Por favor ingrese la descripción")]
-        [StringLength(20, ErrorMessage = "El campo ha sobrepasado los caracteres permitidos (20)")]
+        [StringLength(15, ErrorMessage = "El campo ha sobrepasado los caracteres permitidos (15)")]
         public string descripcion { get; set; }
         [StringLength(3, ErrorMessage = "El campo ha sobrepasado los caracteres permitidos (3)")]
         [Required(ErrorMessage = "Por favor ingrese el simbolo de la moneda")]
