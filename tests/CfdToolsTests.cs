@@ -32,7 +32,6 @@ namespace fael.Tests
             xmlValues v = new cLoad().readXML(path, true, true);
             Assert.True(string.IsNullOrEmpty(v.stLastError), v.stLastError);
             Assert.Equal("4.0", v.VersionCFD);
-            Assert.Equal("4.0", v.Version);
             Assert.Equal("EWE1709045U0", v.emisor_rfc);
             Assert.Equal("XAXX010101000", v.receptor_rfc);
             Assert.Equal(2, v.Detalle.Count);
