@@ -17,8 +17,8 @@ namespace eConnections
                 case cConections.TypeDB.SQLServer:
                     return "";
                 case cConections.TypeDB.SQLite:
-                    // strftime returns text such as '03'. The cast turns it into 3, so callers get
-                    // a number just as they do from MySQL's YEAR.
+                    // strftime returns text such as '2024'. The cast turns it into 2024, so callers
+                    // get a number just as they do from MySQL's YEAR.
                     return "CAST(strftime('%Y', " + field + ") AS INTEGER)";
                 // Any engine not listed is rejected rather than given a guessed syntax.
                 default:
