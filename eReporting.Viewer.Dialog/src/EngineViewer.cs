@@ -534,7 +534,7 @@ namespace eReporting.Viewer.Dialog
                         break;
                     case "format":
                         if(control.GetType() == typeof(DateTimePicker))
-                            ((DateTimePicker)control).Format = (DateTimePickerFormat)Enum.Parse(typeof(DateTimePickerFormat), item.InnerXml, true); ;
+                            ((DateTimePicker)control).Format = (DateTimePickerFormat)Enum.Parse(typeof(DateTimePickerFormat), item.InnerXml, true);
                         break;
                     case "customformat":
                         ((DateTimePicker)control).CustomFormat = item.InnerXml;
@@ -697,22 +697,22 @@ namespace eReporting.Viewer.Dialog
             // example "5,2,5,2". Each must fit in Int16, from -32768 to 32767. Fewer than four
             // values throws.
             string[] Pad = Padding.Split(',');
-            Control.Padding = new System.Windows.Forms.Padding((int)Convert.ToInt16(Pad[0]),
-                                                                  (int)Convert.ToInt16(Pad[1]), (int)Convert.ToInt16(Pad[2]), (int)Convert.ToInt16(Pad[3]));
+            Control.Padding = new System.Windows.Forms.Padding(Convert.ToInt16(Pad[0]),
+                                                                  Convert.ToInt16(Pad[1]), Convert.ToInt16(Pad[2]), Convert.ToInt16(Pad[3]));
         }
 
         private void DrawMargin(Control Control, string Margin)
         {
             string[] Mar = Margin.Split(',');
-            Control.Margin = new System.Windows.Forms.Padding((int)Convert.ToInt16(Mar[0]),
-                                                                 (int)Convert.ToInt16(Mar[1]), (int)Convert.ToInt16(Mar[2]), (int)Convert.ToInt16(Mar[3]));
+            Control.Margin = new System.Windows.Forms.Padding(Convert.ToInt16(Mar[0]),
+                                                                 Convert.ToInt16(Mar[1]), Convert.ToInt16(Mar[2]), Convert.ToInt16(Mar[3]));
         }
 
         private void DrawSize(Control Control, string Size)
         {
             // Two values are expected, width then height, for example "120,21".
             string[] Siz = Size.Split(',');
-            Control.Size = new System.Drawing.Size((int)Convert.ToInt16(Siz[0]), (int)Convert.ToInt16(Siz[1]));
+            Control.Size = new System.Drawing.Size(Convert.ToInt16(Siz[0]), Convert.ToInt16(Siz[1]));
         }
 
         private void DrawLocation(Control Control, string Location)
@@ -720,7 +720,7 @@ namespace eReporting.Viewer.Dialog
             // Two values are expected, x then y, relative to the parent's client area, for example
             // "10,40".
             string[] Loc = Location.Split(',');
-            Control.Location = new System.Drawing.Point((int)Convert.ToInt16(Loc[0]), (int)Convert.ToInt16(Loc[1]));
+            Control.Location = new System.Drawing.Point(Convert.ToInt16(Loc[0]), Convert.ToInt16(Loc[1]));
         }
 
         private System.Drawing.Font CreateFont(string FontName, float FontSize, System.Drawing.GraphicsUnit unit, bool Italic, bool Bold, bool Underline, bool strikeout)
