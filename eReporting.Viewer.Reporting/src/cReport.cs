@@ -187,8 +187,7 @@ namespace eReporting.Viewer.Reporting
                 }
                 if (System.IO.File.Exists(tPath + "\\" + this.ScriptFunctions))
                 {
-                    String ScriptSourceCode = System.IO.File.ReadAllText(tPath + "\\" + this.ScriptFunctions);
-                    ScriptFunctionsCode = ScriptSourceCode;
+                    ScriptFunctionsCode = System.IO.File.ReadAllText(tPath + "\\" + this.ScriptFunctions);
                 }
                 
                 // The folder is deleted with its subfolders, so a package that holds folders
@@ -274,7 +273,7 @@ namespace eReporting.Viewer.Reporting
                                     Application.DoEvents();
                                     return true;
                                 case -1: // error
-                                    this.stLastError = this.stLastError = viewEngine.stLastError;
+                                    this.stLastError = viewEngine.stLastError;
                                     viewEngine = null;
                                     Application.DoEvents();
                                     return false;
