@@ -25,7 +25,6 @@ namespace eRuntime
         public cRuntime(string Title_)
         {
             Title = Title_;
-            Parametros_ = null;
             Parametros_ = new List<Parameters>();
         }
 
