@@ -26,7 +26,6 @@ namespace Welviza.Driver.Core
         /// <param name="filePath">Archivo que contiene nodo de configuraciones del sistema.</param>
         public Query(String filePath, bool ver=false)
         {
-            string[] ret = new string[2];
             StreamReader file = null;
             try
             {
@@ -37,17 +36,10 @@ namespace Welviza.Driver.Core
                 // loading, keeping the lines read so far.
                 while ((line = file.ReadLine()) != null)
                 {
-                    string tmpstr = line;
-                    string[] str;
                     // Only the first '|' separates, so a '|' inside the query text stays in it.
-                    str = tmpstr.Split(new char[] { '|' }, 2);
-                    string[] ret2 = new string[2];
+                    string[] str = line.Split(new char[] { '|' }, 2);
                     // Removes every "id=", not only a leading one.
-                    ret2[0] = str[0].Replace("id=", "");
-                    ret2[1] = str[1];
-                    ret = ret2;
-
-                    queries.Add(ret);
+                    queries.Add(new string[] { str[0].Replace("id=", ""), str[1] });
                 }
 
                 file.Close();
@@ -76,7 +68,6 @@ namespace Welviza.Driver.Core
                 reader.XmlResolver = null;
                 reader.Load(filePath);
                 XmlNodeList nl = reader.DocumentElement.SelectNodes("//queries/qry");
-                string[] ret = new string[2];
                 foreach (XmlNode node in nl)
                 {
 
@@ -89,9 +80,7 @@ namespace Welviza.Driver.Core
 
                         // A qry with no name attribute throws here and stops the rest of the file
                         // from loading.
-                        ret = new string[] { node.Attributes["name"].Value.ToString(), cdata.Value.ToString() };
-
-                        queries.Add(ret);
+                        queries.Add(new string[] { node.Attributes["name"].Value, cdata.Value });
                     }
 
                 }
@@ -122,7 +111,7 @@ namespace Welviza.Driver.Core
                 // unknown id returns an empty string.
                 foreach (string[] str in this.queries)
                 {
-                    if (str[0].ToString() == queryId)
+                    if (str[0] == queryId)
                     {
                         query = str[1];
                     }
