@@ -303,49 +303,49 @@ namespace welviza.engine.cfd.tools
                                 }
                             case Atributo33.FormaPago:
                                 {
-                                    values.FormaPago = att.Value.ToString();
+                                    values.FormaPago = att.Value;
                                     break;
                                 }
                             case Atributo33.MetodoPago:
                                 {
-                                    values.MetodoPago = att.Value.ToString();
+                                    values.MetodoPago = att.Value;
                                     break;
                                 }
                             case Atributo33.LugarExpedicion:
                                 {
-                                    values.LugarExpedicion = att.Value.ToString();
+                                    values.LugarExpedicion = att.Value;
                                     // The root is read before Emisor, so this replaces the issuer
                                     // address with one holding only the postal code. The null
                                     // check under Emisor then skips LeerDomicilioEmisor.
                                     values.DomicilioEmisor = new Entities.Domicilio();
-                                    values.DomicilioEmisor.codigopostal = att.Value.ToString();
+                                    values.DomicilioEmisor.codigopostal = att.Value;
                                     break;
                                 }
                             case Atributo33.Serie:
                                 {
-                                    values.Serie = att.Value.ToString();
+                                    values.Serie = att.Value;
                                     break;
                                 }
                             case Atributo33.Folio:
                                 {
-                                    values.Folio = att.Value.ToString();
+                                    values.Folio = att.Value;
                                     break;
                                 }
                             case Atributo33.Version:
                                 {
                                     // The stamp carries its own Version; only the root's counts.
                                     if (node.LocalName == "Comprobante")
-                                        values.Version = att.Value.ToString();
+                                        values.Version = att.Value;
                                     break;
                                 }
                             case Atributo33.TipoCambio:
                                 {
-                                    values.TipoCambio = att.Value.ToString();
+                                    values.TipoCambio = att.Value;
                                     break;
                                 }
                             case Atributo33.Moneda:
                                 {
-                                    values.Moneda = att.Value.ToString();
+                                    values.Moneda = att.Value;
                                     break;
                                 }
                             case Atributo33.RegimenFiscal:
@@ -353,7 +353,7 @@ namespace welviza.engine.cfd.tools
                                     // A RegimenFiscal attribute replaces any list LeerRegimen
                                     // already built with this single value.
                                     values.Regimen = new List<string>();
-                                    values.Regimen.Add(att.Value.ToString());
+                                    values.Regimen.Add(att.Value);
                                     break;
                                 }
 
@@ -417,34 +417,34 @@ namespace welviza.engine.cfd.tools
                         switch ((Entities.Atributos.Domicilio)Enum.Parse(typeof(Entities.Atributos.Domicilio), att.Name, false))
                         {
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.calle:
-                                values.DomicilioEmisor.calle = att.Value.ToString();
+                                values.DomicilioEmisor.calle = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noExterior:
-                                values.DomicilioEmisor.noExterior = att.Value.ToString();
+                                values.DomicilioEmisor.noExterior = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noInterior:
-                                values.DomicilioEmisor.noInterior = att.Value.ToString();
+                                values.DomicilioEmisor.noInterior = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.colonia:
-                                values.DomicilioEmisor.colonia = att.Value.ToString();
+                                values.DomicilioEmisor.colonia = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.localidad:
-                                values.DomicilioEmisor.localidad = att.Value.ToString();
+                                values.DomicilioEmisor.localidad = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.referencia:
-                                values.DomicilioEmisor.referencia = att.Value.ToString();
+                                values.DomicilioEmisor.referencia = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.estado:
-                                values.DomicilioEmisor.estado = att.Value.ToString();
+                                values.DomicilioEmisor.estado = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.pais:
-                                values.DomicilioEmisor.pais = att.Value.ToString();
+                                values.DomicilioEmisor.pais = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.codigoPostal:
-                                values.DomicilioEmisor.codigopostal = att.Value.ToString();
+                                values.DomicilioEmisor.codigopostal = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.municipio:
-                                values.DomicilioEmisor.municipio = att.Value.ToString();
+                                values.DomicilioEmisor.municipio = att.Value;
                                 break;
                         }
                     }
@@ -488,7 +488,7 @@ namespace welviza.engine.cfd.tools
                 }
                 foreach (XmlAttribute att in reg.Attributes)
                 {
-                    values.Regimen.Add(att.Value.ToString());
+                    values.Regimen.Add(att.Value);
                 }
                 // A child that has no attributes sets the list back to null, so Validar reports
                 // that no regime was found.
@@ -545,34 +545,34 @@ namespace welviza.engine.cfd.tools
                         switch ((Entities.Atributos.Domicilio)Enum.Parse(typeof(Entities.Atributos.Domicilio), att.Name, false))
                         {
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.calle:
-                                values.DomicilioReceptor.calle = att.Value.ToString();
+                                values.DomicilioReceptor.calle = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noExterior:
-                                values.DomicilioReceptor.noExterior = att.Value.ToString();
+                                values.DomicilioReceptor.noExterior = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noInterior:
-                                values.DomicilioReceptor.noInterior = att.Value.ToString();
+                                values.DomicilioReceptor.noInterior = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.colonia:
-                                values.DomicilioReceptor.colonia = att.Value.ToString();
+                                values.DomicilioReceptor.colonia = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.localidad:
-                                values.DomicilioReceptor.localidad = att.Value.ToString();
+                                values.DomicilioReceptor.localidad = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.referencia:
-                                values.DomicilioReceptor.referencia = att.Value.ToString();
+                                values.DomicilioReceptor.referencia = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.estado:
-                                values.DomicilioReceptor.estado = att.Value.ToString();
+                                values.DomicilioReceptor.estado = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.pais:
-                                values.DomicilioReceptor.pais = att.Value.ToString();
+                                values.DomicilioReceptor.pais = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.codigoPostal:
-                                values.DomicilioReceptor.codigopostal = att.Value.ToString();
+                                values.DomicilioReceptor.codigopostal = att.Value;
                                 break;
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.municipio:
-                                values.DomicilioReceptor.municipio = att.Value.ToString();
+                                values.DomicilioReceptor.municipio = att.Value;
                                 break;
                         }
                     }
@@ -618,12 +618,12 @@ namespace welviza.engine.cfd.tools
                                     }
                                 case AtributoDetalle33.Unidad:
                                     {
-                                        det.Unidad = att.Value.ToString();
+                                        det.Unidad = att.Value;
                                         break;
                                     }
                                 case AtributoDetalle33.Descripcion:
                                     {
-                                        det.Descripcion = att.Value.ToString();
+                                        det.Descripcion = att.Value;
                                         break;
                                     }
                                 case AtributoDetalle33.ValorUnitario:

@@ -319,44 +319,44 @@ namespace welviza.engine.cfd.tools
                                 }
                             case Atributo.formaDePago:
                                 {
-                                    values.FormaPago = objAtt.Value.ToString();
+                                    values.FormaPago = objAtt.Value;
                                     break;
                                 }
                             case Atributo.metodoDePago:
                                 {
-                                    values.MetodoPago = objAtt.Value.ToString();
+                                    values.MetodoPago = objAtt.Value;
                                     break;
                                 }
                             case Atributo.LugarExpedicion:
                                 {
-                                    values.LugarExpedicion = objAtt.Value.ToString();
+                                    values.LugarExpedicion = objAtt.Value;
                                     break;
                                 }
                             case Atributo.serie:
                                 {
-                                    values.Serie = objAtt.Value.ToString();
+                                    values.Serie = objAtt.Value;
                                     break;
                                 }
                             case Atributo.folio:
                                 {
-                                    values.Folio = objAtt.Value.ToString();
+                                    values.Folio = objAtt.Value;
                                     break;
                                 }
                             case Atributo.version:
                                 {
                                     // The stamp carries its own version; only the root's counts.
                                     if (node.LocalName == "Comprobante")
-                                        values.Version = objAtt.Value.ToString();
+                                        values.Version = objAtt.Value;
                                     break;
                                 }
                             case Atributo.TipoCambio:
                                 {
-                                    values.TipoCambio = objAtt.Value.ToString();
+                                    values.TipoCambio = objAtt.Value;
                                     break;
                                 }
                             case Atributo.Moneda:
                                 {
-                                    values.Moneda = objAtt.Value.ToString();
+                                    values.Moneda = objAtt.Value;
                                     break;
                                 }
                         }
@@ -418,52 +418,52 @@ namespace welviza.engine.cfd.tools
                         {
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.calle:
                                 {
-                                    values.DomicilioEmisor.calle = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.calle = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noExterior:
                                 {
-                                    values.DomicilioEmisor.noExterior = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.noExterior = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noInterior:
                                 {
-                                    values.DomicilioEmisor.noInterior = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.noInterior = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.colonia:
                                 {
-                                    values.DomicilioEmisor.colonia = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.colonia = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.localidad:
                                 {
-                                    values.DomicilioEmisor.localidad = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.localidad = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.referencia:
                                 {
-                                    values.DomicilioEmisor.referencia = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.referencia = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.estado:
                                 {
-                                    values.DomicilioEmisor.estado = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.estado = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.pais:
                                 {
-                                    values.DomicilioEmisor.pais = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.pais = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.codigoPostal:
                                 {
-                                    values.DomicilioEmisor.codigopostal = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.codigopostal = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.municipio:
                                 {
-                                    values.DomicilioEmisor.municipio = objAtt.Value.ToString();
+                                    values.DomicilioEmisor.municipio = objAtt.Value;
                                     break;
                                 }
                         }
@@ -509,7 +509,7 @@ namespace welviza.engine.cfd.tools
                 // whatever its name. Later RegimenFiscal nodes are not read.
                 foreach (XmlAttribute objAtt in domicilioNode.Attributes)
                 {
-                    values.Regimen.Add(objAtt.Value.ToString());
+                    values.Regimen.Add(objAtt.Value);
                 }
 
                 // An empty list becomes null. A node without attributes then looks the same as no
@@ -569,52 +569,52 @@ namespace welviza.engine.cfd.tools
                         {
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.calle:
                                 {
-                                    values.DomicilioReceptor.calle = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.calle = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noExterior:
                                 {
-                                    values.DomicilioReceptor.noExterior = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.noExterior = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.noInterior:
                                 {
-                                    values.DomicilioReceptor.noInterior = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.noInterior = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.colonia:
                                 {
-                                    values.DomicilioReceptor.colonia = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.colonia = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.localidad:
                                 {
-                                    values.DomicilioReceptor.localidad = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.localidad = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.referencia:
                                 {
-                                    values.DomicilioReceptor.referencia = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.referencia = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.estado:
                                 {
-                                    values.DomicilioReceptor.estado = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.estado = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.pais:
                                 {
-                                    values.DomicilioReceptor.pais = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.pais = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.codigoPostal:
                                 {
-                                    values.DomicilioReceptor.codigopostal = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.codigopostal = objAtt.Value;
                                     break;
                                 }
                             case welviza.engine.cfd.tools.Entities.Atributos.Domicilio.municipio:
                                 {
-                                    values.DomicilioReceptor.municipio = objAtt.Value.ToString();
+                                    values.DomicilioReceptor.municipio = objAtt.Value;
                                     break;
                                 }
                         }
@@ -672,12 +672,12 @@ namespace welviza.engine.cfd.tools
                                     }
                                 case AtributoDetalle.unidad:
                                     {
-                                        detalle.Unidad = objAtt.Value.ToString();
+                                        detalle.Unidad = objAtt.Value;
                                         break;
                                     }
                                 case AtributoDetalle.descripcion:
                                     {
-                                        detalle.Descripcion = objAtt.Value.ToString();
+                                        detalle.Descripcion = objAtt.Value;
                                         break;
                                     }
                                 case AtributoDetalle.valorUnitario:

@@ -332,42 +332,42 @@ namespace welviza.engine.cfd.tools
                                 values.descuento = Convert.ToDecimal(attribute.Value);
                                 break;
                             case Atributo40.FormaPago:
-                                values.FormaPago = attribute.Value.ToString();
+                                values.FormaPago = attribute.Value;
                                 break;
                             case Atributo40.MetodoPago:
-                                values.MetodoPago = attribute.Value.ToString();
+                                values.MetodoPago = attribute.Value;
                                 break;
                             case Atributo40.LugarExpedicion:
-                                values.LugarExpedicion = attribute.Value.ToString();
+                                values.LugarExpedicion = attribute.Value;
                                 // LugarExpedicion replaces the whole issuer address with a new one
                                 // holding only the postal code. Because DomicilioEmisor is then
                                 // non-null, the issuer's child-node address is no longer read when
                                 // Emisor comes later.
                                 values.DomicilioEmisor = new Entities.Domicilio();
-                                values.DomicilioEmisor.codigopostal =attribute.Value.ToString();
+                                values.DomicilioEmisor.codigopostal =attribute.Value;
                                 break;
                             case Atributo40.Serie:
-                                values.Serie = attribute.Value.ToString();
+                                values.Serie = attribute.Value;
                                 break;
                             case Atributo40.Folio:
-                                values.Folio = attribute.Value.ToString();
+                                values.Folio = attribute.Value;
                                 break;
                             case Atributo40.Version:
                                 // The stamp carries its own Version; only the root's counts.
                                 if (node.LocalName == "Comprobante")
-                                    values.Version = attribute.Value.ToString();
+                                    values.Version = attribute.Value;
                                 break;
                             case Atributo40.TipoCambio:
-                                values.TipoCambio = attribute.Value.ToString();
+                                values.TipoCambio = attribute.Value;
                                 break;
                             case Atributo40.Moneda:
-                                values.Moneda = attribute.Value.ToString();
+                                values.Moneda = attribute.Value;
                                 break;
                             case Atributo40.RegimenFiscal:
                                 // An attribute named RegimenFiscal replaces any regime list built
                                 // so far with a single entry.
                                 values.Regimen = new List<string>();
-                                values.Regimen.Add(attribute.Value.ToString());
+                                values.Regimen.Add(attribute.Value);
                                 break;
                         }
                     }
@@ -424,34 +424,34 @@ namespace welviza.engine.cfd.tools
                         switch ((Entities.Atributos.Domicilio)Enum.Parse(typeof(Entities.Atributos.Domicilio), attribute.Name, false))
                         {
                             case Entities.Atributos.Domicilio.calle:
-                                values.DomicilioEmisor.calle = attribute.Value.ToString();
+                                values.DomicilioEmisor.calle = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.noExterior:
-                                values.DomicilioEmisor.noExterior = attribute.Value.ToString();
+                                values.DomicilioEmisor.noExterior = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.noInterior:
-                                values.DomicilioEmisor.noInterior = attribute.Value.ToString();
+                                values.DomicilioEmisor.noInterior = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.colonia:
-                                values.DomicilioEmisor.colonia = attribute.Value.ToString();
+                                values.DomicilioEmisor.colonia = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.localidad:
-                                values.DomicilioEmisor.localidad = attribute.Value.ToString();
+                                values.DomicilioEmisor.localidad = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.referencia:
-                                values.DomicilioEmisor.referencia = attribute.Value.ToString();
+                                values.DomicilioEmisor.referencia = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.estado:
-                                values.DomicilioEmisor.estado = attribute.Value.ToString();
+                                values.DomicilioEmisor.estado = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.pais:
-                                values.DomicilioEmisor.pais = attribute.Value.ToString();
+                                values.DomicilioEmisor.pais = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.codigoPostal:
-                                values.DomicilioEmisor.codigopostal = attribute.Value.ToString();
+                                values.DomicilioEmisor.codigopostal = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.municipio:
-                                values.DomicilioEmisor.municipio = attribute.Value.ToString();
+                                values.DomicilioEmisor.municipio = attribute.Value;
                                 break;
                         }
                     }
@@ -493,7 +493,7 @@ namespace welviza.engine.cfd.tools
                 }
                 foreach (XmlAttribute attribute in nodeRegimen.Attributes)
                 {
-                    values.Regimen.Add(attribute.Value.ToString());
+                    values.Regimen.Add(attribute.Value);
                 }
                 if (values.Regimen.Count < 1)
                 {
@@ -548,34 +548,34 @@ namespace welviza.engine.cfd.tools
                         switch ((Entities.Atributos.Domicilio)Enum.Parse(typeof(Entities.Atributos.Domicilio), attribute.Name, false))
                         {
                             case Entities.Atributos.Domicilio.calle:
-                                values.DomicilioReceptor.calle = attribute.Value.ToString();
+                                values.DomicilioReceptor.calle = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.noExterior:
-                                values.DomicilioReceptor.noExterior = attribute.Value.ToString();
+                                values.DomicilioReceptor.noExterior = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.noInterior:
-                                values.DomicilioReceptor.noInterior = attribute.Value.ToString();
+                                values.DomicilioReceptor.noInterior = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.colonia:
-                                values.DomicilioReceptor.colonia = attribute.Value.ToString();
+                                values.DomicilioReceptor.colonia = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.localidad:
-                                values.DomicilioReceptor.localidad = attribute.Value.ToString();
+                                values.DomicilioReceptor.localidad = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.referencia:
-                                values.DomicilioReceptor.referencia = attribute.Value.ToString();
+                                values.DomicilioReceptor.referencia = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.estado:
-                                values.DomicilioReceptor.estado = attribute.Value.ToString();
+                                values.DomicilioReceptor.estado = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.pais:
-                                values.DomicilioReceptor.pais = attribute.Value.ToString();
+                                values.DomicilioReceptor.pais = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.codigoPostal:
-                                values.DomicilioReceptor.codigopostal = attribute.Value.ToString();
+                                values.DomicilioReceptor.codigopostal = attribute.Value;
                                 break;
                             case Entities.Atributos.Domicilio.municipio:
-                                values.DomicilioReceptor.municipio = attribute.Value.ToString();
+                                values.DomicilioReceptor.municipio = attribute.Value;
                                 break;
                         }
                     }
@@ -617,10 +617,10 @@ namespace welviza.engine.cfd.tools
                                     detalle.Cantidad = Convert.ToDecimal(attribute.Value);
                                     break;
                                 case AtributoDetalle40.Unidad:
-                                    detalle.Unidad = attribute.Value.ToString();
+                                    detalle.Unidad = attribute.Value;
                                     break;
                                 case AtributoDetalle40.Descripcion:
-                                    detalle.Descripcion = attribute.Value.ToString();
+                                    detalle.Descripcion = attribute.Value;
                                     break;
                                 case AtributoDetalle40.ValorUnitario:
                                     detalle.ValorUnitario = Convert.ToDecimal(attribute.Value);
