@@ -106,7 +106,7 @@ namespace welviza.engine.cfdv40
 
                     ComprobanteConceptoImpuestosTraslado concepctoTraslado = null;
 
-                    bool notFound = false;
+                    bool found = false;
                     if (dcfd.tasa_ieps > decimal.Zero)
                     {
                         concepctoTraslado = new ComprobanteConceptoImpuestosTraslado();
@@ -126,19 +126,19 @@ namespace welviza.engine.cfdv40
                         // Lines that share the same IEPS rate are merged into one summary bucket.
                         // Both base and amount accumulate unrounded and are only rounded when the
                         // summary nodes are written.
-                        notFound = false;
+                        found = false;
                         foreach (var _ieps in lieps)
                             if (dcfd.tasa_ieps == _ieps.Tasa && concepto.ObjetoImp == c_ObjetoImp.Item02)
                             {
                                 _ieps.Base += importexfila;
                                 _ieps.Importe += dcfd.ieps;
-                                notFound = true;
+                                found = true;
                                 break;
                             }
 
                         // The flag is true when a matching rate was found. Only lines whose
                         // ObjetoImp is 02 open or add into a rate bucket.
-                        if (!notFound)
+                        if (!found)
                             if (concepto.ObjetoImp == c_ObjetoImp.Item02)
                                 lieps.Add(new ieps(dcfd.tasa_ieps, dcfd.ieps, importexfila));
 
@@ -165,17 +165,17 @@ namespace welviza.engine.cfdv40
                         concepctoTraslado.ImporteSpecified = concepctoTraslado.TasaOCuotaSpecified = concepctoTraslado.TipoFactor != c_TipoFactor.Exento;
 
                         conceptoTraslados.Add(concepctoTraslado);
-                        notFound = false;
+                        found = false;
                         foreach (var _iva in ivas)
                             if (dcfd.tasa == _iva.Tasa && concepto.ObjetoImp == c_ObjetoImp.Item02)
                             {
                                 _iva.Base += importexfila;
                                 _iva.Importe += dcfd.iva;
-                                notFound = true;
+                                found = true;
                                 break;
                             }
 
-                        if (!notFound)
+                        if (!found)
                             if (concepto.ObjetoImp == c_ObjetoImp.Item02)
                                 ivas.Add(new iva(dcfd.tasa, dcfd.iva, importexfila));
                     }
@@ -193,17 +193,17 @@ namespace welviza.engine.cfdv40
 
                         conceptoTraslados.Add(concepctoTraslado);
 
-                        notFound = false;
+                        found = false;
                         foreach (var _iva in ivas)
                             if (dcfd.tasa == _iva.Tasa && concepto.ObjetoImp == c_ObjetoImp.Item02)
                             {
                                 _iva.Base += importexfila;
                                 _iva.Importe += dcfd.iva;
-                                notFound = true;
+                                found = true;
                                 break;
                             }
 
-                        if (!notFound)
+                        if (!found)
                             if (concepto.ObjetoImp == c_ObjetoImp.Item02)
                                 ivas.Add(new iva(dcfd.tasa, dcfd.iva, importexfila));
                     }
