@@ -21,8 +21,8 @@ namespace welviza.entityframework.fael
                 {"username",new Field("username","string","255",true,true ,default(System.String),false,"")},
                 {"userid",new Field("userid","string","255",true,true ,default(System.String),false,"")},
                 {"pwdmd5",new Field("pwdmd5","string","32",true,false ,default(System.String),false,"")},
-                {"locked",new Field("locked","bool","",false,false ,(bool)false,false,"")},
-                {"baja",new Field("baja","bool","",false,false ,(bool)false,false,"")},
+                {"locked",new Field("locked","bool","",false,false ,false,false,"")},
+                {"baja",new Field("baja","bool","",false,false ,false,false,"")},
                 {"notas",new Field("notas","string","2048",false,false ,default(System.String),false,"")},
             
             };

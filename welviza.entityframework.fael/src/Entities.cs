@@ -112,7 +112,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["serie"].Value != null ? this.fields["serie"].Value.ToString() : (string)null;
+                return this.fields["serie"].Value != null ? this.fields["serie"].Value.ToString() : null;
             }
             set
             {
@@ -123,7 +123,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["folio"].Value != null ? this.fields["folio"].Value.ToString() : (string)null;
+                return this.fields["folio"].Value != null ? this.fields["folio"].Value.ToString() : null;
             }
             set
             {
@@ -134,7 +134,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["version"].Value != null ? this.fields["version"].Value.ToString() : (string)null;
+                return this.fields["version"].Value != null ? this.fields["version"].Value.ToString() : null;
             }
             set
             {
@@ -160,7 +160,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["nocertificado"].Value != null ? this.fields["nocertificado"].Value.ToString() : (string)null;
+                return this.fields["nocertificado"].Value != null ? this.fields["nocertificado"].Value.ToString() : null;
             }
             set
             {
@@ -171,7 +171,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["nocertificadoSAT"].Value != null ? this.fields["nocertificadoSAT"].Value.ToString() : (string)null;
+                return this.fields["nocertificadoSAT"].Value != null ? this.fields["nocertificadoSAT"].Value.ToString() : null;
             }
             set
             {
@@ -182,7 +182,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["lugarexpedicion"].Value != null ? this.fields["lugarexpedicion"].Value.ToString() : (string)null;
+                return this.fields["lugarexpedicion"].Value != null ? this.fields["lugarexpedicion"].Value.ToString() : null;
             }
             set
             {
@@ -193,7 +193,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["xml64"].Value != null ? this.fields["xml64"].Value.ToString() : (string)null;
+                return this.fields["xml64"].Value != null ? this.fields["xml64"].Value.ToString() : null;
             }
             set
             {
@@ -204,7 +204,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["sellodigital"].Value != null ? this.fields["sellodigital"].Value.ToString() : (string)null;
+                return this.fields["sellodigital"].Value != null ? this.fields["sellodigital"].Value.ToString() : null;
             }
             set
             {
@@ -215,7 +215,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["sellodigitalSAT"].Value != null ? this.fields["sellodigitalSAT"].Value.ToString() : (string)null;
+                return this.fields["sellodigitalSAT"].Value != null ? this.fields["sellodigitalSAT"].Value.ToString() : null;
             }
             set
             {
@@ -226,7 +226,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["cadenaoriginal"].Value != null ? this.fields["cadenaoriginal"].Value.ToString() : (string)null;
+                return this.fields["cadenaoriginal"].Value != null ? this.fields["cadenaoriginal"].Value.ToString() : null;
             }
             set
             {
@@ -237,7 +237,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["cadenaoriginalSAT"].Value != null ? this.fields["cadenaoriginalSAT"].Value.ToString() : (string)null;
+                return this.fields["cadenaoriginalSAT"].Value != null ? this.fields["cadenaoriginalSAT"].Value.ToString() : null;
             }
             set
             {
@@ -248,7 +248,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["folioSAT"].Value != null ? this.fields["folioSAT"].Value.ToString() : (string)null;
+                return this.fields["folioSAT"].Value != null ? this.fields["folioSAT"].Value.ToString() : null;
             }
             set
             {
@@ -274,7 +274,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["xmlCFDI64"].Value != null ? this.fields["xmlCFDI64"].Value.ToString() : (string)null;
+                return this.fields["xmlCFDI64"].Value != null ? this.fields["xmlCFDI64"].Value.ToString() : null;
             }
             set
             {
@@ -328,7 +328,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["formapago"].Value != null ? this.fields["formapago"].Value.ToString() : (string)null;
+                return this.fields["formapago"].Value != null ? this.fields["formapago"].Value.ToString() : null;
             }
             set
             {
@@ -339,7 +339,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["condicionespago"].Value != null ? this.fields["condicionespago"].Value.ToString() : (string)null;
+                return this.fields["condicionespago"].Value != null ? this.fields["condicionespago"].Value.ToString() : null;
             }
             set
             {
@@ -350,7 +350,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["metodopago"].Value != null ? this.fields["metodopago"].Value.ToString() : (string)null;
+                return this.fields["metodopago"].Value != null ? this.fields["metodopago"].Value.ToString() : null;
             }
             set
             {
@@ -361,7 +361,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["numerocuentapago"].Value != null ? this.fields["numerocuentapago"].Value.ToString() : (string)null;
+                return this.fields["numerocuentapago"].Value != null ? this.fields["numerocuentapago"].Value.ToString() : null;
             }
             set
             {
@@ -387,7 +387,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["motivodescuento"].Value != null ? this.fields["motivodescuento"].Value.ToString() : (string)null;
+                return this.fields["motivodescuento"].Value != null ? this.fields["motivodescuento"].Value.ToString() : null;
             }
             set
             {
@@ -587,7 +587,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["color"].Value != null ? this.fields["color"].Value.ToString() : (string)null;
+                return this.fields["color"].Value != null ? this.fields["color"].Value.ToString() : null;
             }
             set
             {
@@ -598,7 +598,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["versionTFD"].Value != null ? this.fields["versionTFD"].Value.ToString() : (string)null;
+                return this.fields["versionTFD"].Value != null ? this.fields["versionTFD"].Value.ToString() : null;
             }
             set
             {
@@ -631,7 +631,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["confirmacion"].Value != null ? this.fields["confirmacion"].Value.ToString() : (string)null;
+                return this.fields["confirmacion"].Value != null ? this.fields["confirmacion"].Value.ToString() : null;
             }
             set
             {
@@ -642,7 +642,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["clv_usocfdi"].Value != null ? this.fields["clv_usocfdi"].Value.ToString() : (string)null;
+                return this.fields["clv_usocfdi"].Value != null ? this.fields["clv_usocfdi"].Value.ToString() : null;
             }
             set
             {
@@ -653,7 +653,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["desc_usocfdi"].Value != null ? this.fields["desc_usocfdi"].Value.ToString() : (string)null;
+                return this.fields["desc_usocfdi"].Value != null ? this.fields["desc_usocfdi"].Value.ToString() : null;
             }
             set
             {
@@ -679,7 +679,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["clv_regimen"].Value != null ? this.fields["clv_regimen"].Value.ToString() : (string)null;
+                return this.fields["clv_regimen"].Value != null ? this.fields["clv_regimen"].Value.ToString() : null;
             }
             set
             {
@@ -690,7 +690,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["desc_regimen"].Value != null ? this.fields["desc_regimen"].Value.ToString() : (string)null;
+                return this.fields["desc_regimen"].Value != null ? this.fields["desc_regimen"].Value.ToString() : null;
             }
             set
             {
@@ -701,7 +701,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["nota"].Value != null ? this.fields["nota"].Value.ToString() : (string)null;
+                return this.fields["nota"].Value != null ? this.fields["nota"].Value.ToString() : null;
             }
             set
             {
@@ -924,7 +924,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["clv_item_tipo"].Value != null ? this.fields["clv_item_tipo"].Value.ToString() : (string)null;
+                return this.fields["clv_item_tipo"].Value != null ? this.fields["clv_item_tipo"].Value.ToString() : null;
             }
             set
             {
@@ -935,7 +935,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["desc_tipo"].Value != null ? this.fields["desc_tipo"].Value.ToString() : (string)null;
+                return this.fields["desc_tipo"].Value != null ? this.fields["desc_tipo"].Value.ToString() : null;
             }
             set
             {
@@ -946,7 +946,7 @@ namespace welviza.entityframework.fael
         {
             get
             {
-                return this.fields["uuid"].Value != null ? this.fields["uuid"].Value.ToString() : (string)null;
+                return this.fields["uuid"].Value != null ? this.fields["uuid"].Value.ToString() : null;
             }
             set
             {

@@ -5,22 +5,21 @@ using System.Reflection;
 
 namespace welviza.entityframework.fael
 {
-    public class municipio : Entity
+    public class grupousuario_usuario : Entity
     {
-        public const string tableName = "municipio";
+        public const string tableName = "grupousuario_usuario";
         public const int versionEntidad = 2;
         private Dictionary<string, Field> fields;
 
-        public municipio()
+        public grupousuario_usuario()
             : base()
         {
              
             fields = new Dictionary<string, Field>() 
             {
                 
-                {"codigo",new Field("codigo","string","50",true,false ,default(System.String),false,"")},
-                {"descripcion",new Field("descripcion","string","512",true,false ,default(System.String),false,"")},
-                {"iestado",new Field("iestado","int","",true,false ,(int)0,false,"")},
+                {"igrupo",new Field("igrupo","int","",false,false ,0,false,"")},
+                {"iusuario",new Field("iusuario","int","",false,false ,0,false,"")},
             
             };
             this.field = fields;
@@ -29,34 +28,20 @@ namespace welviza.entityframework.fael
         }
 
         ///<summary>
-        ///Campo:codigo, Tipo:System.String
+        ///Campo:igrupo, Tipo:System.Int32
         ///</summary> 
-        public System.String codigo
+        public System.Int32 igrupo
         {
-            get
-            {
-                return fields["codigo"].Value != null ? fields["codigo"].Value.ToString() : null;
-            }
-            set { fields["codigo"].Value = value; }
+            get { return Convert.ToInt32(fields["igrupo"].Value); }
+            set { fields["igrupo"].Value = value; }
         }
         ///<summary>
-        ///Campo:descripcion, Tipo:System.String
+        ///Campo:iusuario, Tipo:System.Int32
         ///</summary> 
-        public System.String descripcion
+        public System.Int32 iusuario
         {
-            get
-            {
-                return fields["descripcion"].Value != null ? fields["descripcion"].Value.ToString() : null;
-            }
-            set { fields["descripcion"].Value = value; }
-        }
-        ///<summary>
-        ///Campo:iestado, Tipo:System.Int32
-        ///</summary> 
-        public System.Int32 iestado
-        {
-            get { return Convert.ToInt32(fields["iestado"].Value); }
-            set { fields["iestado"].Value = value; }
+            get { return Convert.ToInt32(fields["iusuario"].Value); }
+            set { fields["iusuario"].Value = value; }
         }
 
         public int sys_pk { get { return IdField; } }
@@ -66,11 +51,11 @@ namespace welviza.entityframework.fael
         public bool sys_deleted { get { return LogicalDeleteField; } }
         public string TableName { get { return base.TableName; } }
 
-        public municipio Copy()
+        public grupousuario_usuario Copy()
         {
             try
             {
-                var clon = new municipio();
+                var clon = new grupousuario_usuario();
                 Type tClon = this.GetType();
                 PropertyInfo[] piClon = tClon.GetProperties();
                 foreach (var p1 in piClon)

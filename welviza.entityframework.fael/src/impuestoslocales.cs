@@ -2,27 +2,27 @@ using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
 using System.Reflection;
-using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
 {
-	[MetadataType(typeof(serie_validations))]
-    public class serie : Entity
+    public class impuestoslocales : Entity
     {
-        public const string tableName = "serie";
+        public const string tableName = "impuestoslocales";
         public const int versionEntidad = 2;
         private Dictionary<string, Field> fields;
 
-        public serie()
+        public impuestoslocales()
             : base()
         {
              
             fields = new Dictionary<string, Field>() 
             {
                 
-                {"id",new Field("id","string","5",true,true ,default(System.String),false,"")},
-                {"activo",new Field("activo","bool","",false,false ,(bool)false,false,"")},
-                {"ultimofolio",new Field("ultimofolio","long","",true,false ,(long)0,false,"")},
+                {"impuesto",new Field("impuesto","string","255",true,false ,default(System.String),false,"")},
+                {"importe",new Field("importe","decimal","19,8",true,false ,(decimal)0,false,"")},
+                {"tasa",new Field("tasa","decimal","19,8",true,false ,(decimal)0,false,"")},
+                {"traslado",new Field("traslado","bool","",true,false ,false,false,"")},
+                {"icfd",new Field("icfd",new cfd2(),"",true,false ,default(cfd2),false,"")},
             
             };
             this.field = fields;
@@ -31,31 +31,51 @@ namespace welviza.entityframework.fael
         }
 
         ///<summary>
-        ///Campo:id, Tipo:System.String
+        ///Campo:impuesto, Tipo:System.String
         ///</summary> 
-        public System.String id
+        public System.String impuesto
         {
             get
             {
-                return fields["id"].Value != null ? fields["id"].Value.ToString() : null;
+                return fields["impuesto"].Value != null ? fields["impuesto"].Value.ToString() : null;
             }
-            set { fields["id"].Value = value; }
+            set { fields["impuesto"].Value = value; }
         }
         ///<summary>
-        ///Campo:activo, Tipo:System.Boolean
+        ///Campo:importe, Tipo:System.Decimal
         ///</summary> 
-        public System.Boolean activo
+        public System.Decimal importe
         {
-            get { return Convert.ToBoolean(fields["activo"].Value); }
-            set { fields["activo"].Value = value; }
+            get { return Convert.ToDecimal(fields["importe"].Value); }
+            set { fields["importe"].Value = value; }
         }
         ///<summary>
-        ///Campo:ultimofolio, Tipo:System.Int64
+        ///Campo:tasa, Tipo:System.Decimal
         ///</summary> 
-        public System.Int64 ultimofolio
+        public System.Decimal tasa
         {
-            get { return Convert.ToInt64(fields["ultimofolio"].Value); }
-            set { fields["ultimofolio"].Value = value; }
+            get { return Convert.ToDecimal(fields["tasa"].Value); }
+            set { fields["tasa"].Value = value; }
+        }
+        ///<summary>
+        ///Campo:traslado, Tipo:System.Boolean
+        ///</summary> 
+        public System.Boolean traslado
+        {
+            get { return Convert.ToBoolean(fields["traslado"].Value); }
+            set { fields["traslado"].Value = value; }
+        }
+        ///<summary>
+        ///Campo:icfd, Tipo:welviza.entityframework.fael.cfd2
+        ///</summary> 
+        public welviza.entityframework.fael.cfd2 icfd
+        {
+            get { return (welviza.entityframework.fael.cfd2)fields["icfd"].Value; }
+            set { fields["icfd"].Value = value; }
+        }
+        public impuestoslocales(bool b)
+        {
+
         }
 
         public int sys_pk { get { return IdField; } }
@@ -65,11 +85,11 @@ namespace welviza.entityframework.fael
         public bool sys_deleted { get { return LogicalDeleteField; } }
         public string TableName { get { return base.TableName; } }
 
-        public serie Copy()
+        public impuestoslocales Copy()
         {
             try
             {
-                var clon = new serie();
+                var clon = new impuestoslocales();
                 Type tClon = this.GetType();
                 PropertyInfo[] piClon = tClon.GetProperties();
                 foreach (var p1 in piClon)
@@ -94,40 +114,5 @@ namespace welviza.entityframework.fael
                 throw;
             }
         }
-		
-		 public int new_sys_pk { get; set; }
-
-        ///<summary>
-        ///Campo:DocumentoIngreso, Tipo:System.Boolean
-        ///</summary> 
-        public System.Boolean DocumentoIngreso
-        {
-            get;
-            set;
-        }
-        ///<summary>
-        ///Campo:DocumentoNC, Tipo:System.Boolean
-        ///</summary> 
-        public System.Boolean DocumentoNC
-        {
-            get;
-            set;
-        }
-        ///<summary>
-        ///Campo:DocumentoPago, Tipo:System.Boolean
-        ///</summary> 
-        public System.Boolean DocumentoPago
-        {
-            get;
-            set;
-        }
-
-    }
-
-	public class serie_validations
-	{
-		[StringLength(5, ErrorMessage = "El campo ha sobrepasado los caracteres permitidos (5)")]
-		[Required(ErrorMessage="Por favor indique la serie")]
-		public string id { get; set; }
-	}
+    }	
 }

@@ -5,24 +5,22 @@ using System.Reflection;
 
 namespace welviza.entityframework.fael
 {
-    public class impuestoslocales : Entity
+    public class municipio : Entity
     {
-        public const string tableName = "impuestoslocales";
+        public const string tableName = "municipio";
         public const int versionEntidad = 2;
         private Dictionary<string, Field> fields;
 
-        public impuestoslocales()
+        public municipio()
             : base()
         {
              
             fields = new Dictionary<string, Field>() 
             {
                 
-                {"impuesto",new Field("impuesto","string","255",true,false ,default(System.String),false,"")},
-                {"importe",new Field("importe","decimal","19,8",true,false ,(decimal)0,false,"")},
-                {"tasa",new Field("tasa","decimal","19,8",true,false ,(decimal)0,false,"")},
-                {"traslado",new Field("traslado","bool","",true,false ,(bool)false,false,"")},
-                {"icfd",new Field("icfd",new cfd2(),"",true,false ,default(cfd2),false,"")},
+                {"codigo",new Field("codigo","string","50",true,false ,default(System.String),false,"")},
+                {"descripcion",new Field("descripcion","string","512",true,false ,default(System.String),false,"")},
+                {"iestado",new Field("iestado","int","",true,false ,0,false,"")},
             
             };
             this.field = fields;
@@ -31,51 +29,34 @@ namespace welviza.entityframework.fael
         }
 
         ///<summary>
-        ///Campo:impuesto, Tipo:System.String
+        ///Campo:codigo, Tipo:System.String
         ///</summary> 
-        public System.String impuesto
+        public System.String codigo
         {
             get
             {
-                return fields["impuesto"].Value != null ? fields["impuesto"].Value.ToString() : null;
+                return fields["codigo"].Value != null ? fields["codigo"].Value.ToString() : null;
             }
-            set { fields["impuesto"].Value = value; }
+            set { fields["codigo"].Value = value; }
         }
         ///<summary>
-        ///Campo:importe, Tipo:System.Decimal
+        ///Campo:descripcion, Tipo:System.String
         ///</summary> 
-        public System.Decimal importe
+        public System.String descripcion
         {
-            get { return Convert.ToDecimal(fields["importe"].Value); }
-            set { fields["importe"].Value = value; }
+            get
+            {
+                return fields["descripcion"].Value != null ? fields["descripcion"].Value.ToString() : null;
+            }
+            set { fields["descripcion"].Value = value; }
         }
         ///<summary>
-        ///Campo:tasa, Tipo:System.Decimal
+        ///Campo:iestado, Tipo:System.Int32
         ///</summary> 
-        public System.Decimal tasa
+        public System.Int32 iestado
         {
-            get { return Convert.ToDecimal(fields["tasa"].Value); }
-            set { fields["tasa"].Value = value; }
-        }
-        ///<summary>
-        ///Campo:traslado, Tipo:System.Boolean
-        ///</summary> 
-        public System.Boolean traslado
-        {
-            get { return Convert.ToBoolean(fields["traslado"].Value); }
-            set { fields["traslado"].Value = value; }
-        }
-        ///<summary>
-        ///Campo:icfd, Tipo:welviza.entityframework.fael.cfd2
-        ///</summary> 
-        public welviza.entityframework.fael.cfd2 icfd
-        {
-            get { return (welviza.entityframework.fael.cfd2)fields["icfd"].Value; }
-            set { fields["icfd"].Value = value; }
-        }
-        public impuestoslocales(bool b)
-        {
-
+            get { return Convert.ToInt32(fields["iestado"].Value); }
+            set { fields["iestado"].Value = value; }
         }
 
         public int sys_pk { get { return IdField; } }
@@ -85,11 +66,11 @@ namespace welviza.entityframework.fael
         public bool sys_deleted { get { return LogicalDeleteField; } }
         public string TableName { get { return base.TableName; } }
 
-        public impuestoslocales Copy()
+        public municipio Copy()
         {
             try
             {
-                var clon = new impuestoslocales();
+                var clon = new municipio();
                 Type tClon = this.GetType();
                 PropertyInfo[] piClon = tClon.GetProperties();
                 foreach (var p1 in piClon)

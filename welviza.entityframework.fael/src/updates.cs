@@ -5,21 +5,22 @@ using System.Reflection;
 
 namespace welviza.entityframework.fael
 {
-    public class grupousuario_usuario : Entity
+    public class updates : Entity
     {
-        public const string tableName = "grupousuario_usuario";
+        public const string tableName = "updates";
         public const int versionEntidad = 2;
         private Dictionary<string, Field> fields;
 
-        public grupousuario_usuario()
+        public updates()
             : base()
         {
              
             fields = new Dictionary<string, Field>() 
             {
                 
-                {"igrupo",new Field("igrupo","int","",false,false ,(int)0,false,"")},
-                {"iusuario",new Field("iusuario","int","",false,false ,(int)0,false,"")},
+                {"backup_name",new Field("backup_name","string","128",true,false ,default(System.String),false,"")},
+                {"old_version_db",new Field("old_version_db","int","",true,false ,0,false,"")},
+                {"new_version_db",new Field("new_version_db","int","",true,false ,0,false,"")},
             
             };
             this.field = fields;
@@ -28,20 +29,31 @@ namespace welviza.entityframework.fael
         }
 
         ///<summary>
-        ///Campo:igrupo, Tipo:System.Int32
+        ///Campo:backup_name, Tipo:System.String
         ///</summary> 
-        public System.Int32 igrupo
+        public System.String backup_name
         {
-            get { return Convert.ToInt32(fields["igrupo"].Value); }
-            set { fields["igrupo"].Value = value; }
+            get
+            {
+                return fields["backup_name"].Value != null ? fields["backup_name"].Value.ToString() : null;
+            }
+            set { fields["backup_name"].Value = value; }
         }
         ///<summary>
-        ///Campo:iusuario, Tipo:System.Int32
+        ///Campo:old_version_db, Tipo:System.Int32
         ///</summary> 
-        public System.Int32 iusuario
+        public System.Int32 old_version_db
         {
-            get { return Convert.ToInt32(fields["iusuario"].Value); }
-            set { fields["iusuario"].Value = value; }
+            get { return Convert.ToInt32(fields["old_version_db"].Value); }
+            set { fields["old_version_db"].Value = value; }
+        }
+        ///<summary>
+        ///Campo:new_version_db, Tipo:System.Int32
+        ///</summary> 
+        public System.Int32 new_version_db
+        {
+            get { return Convert.ToInt32(fields["new_version_db"].Value); }
+            set { fields["new_version_db"].Value = value; }
         }
 
         public int sys_pk { get { return IdField; } }
@@ -51,11 +63,11 @@ namespace welviza.entityframework.fael
         public bool sys_deleted { get { return LogicalDeleteField; } }
         public string TableName { get { return base.TableName; } }
 
-        public grupousuario_usuario Copy()
+        public updates Copy()
         {
             try
             {
-                var clon = new grupousuario_usuario();
+                var clon = new updates();
                 Type tClon = this.GetType();
                 PropertyInfo[] piClon = tClon.GetProperties();
                 foreach (var p1 in piClon)

@@ -2,25 +2,27 @@ using System;
 using System.Collections.Generic;
 using Welviza.Driver.Core;
 using System.Reflection;
+using System.ComponentModel.DataAnnotations;
 
 namespace welviza.entityframework.fael
 {
-    public class updates : Entity
+	[MetadataType(typeof(serie_validations))]
+    public class serie : Entity
     {
-        public const string tableName = "updates";
+        public const string tableName = "serie";
         public const int versionEntidad = 2;
         private Dictionary<string, Field> fields;
 
-        public updates()
+        public serie()
             : base()
         {
              
             fields = new Dictionary<string, Field>() 
             {
                 
-                {"backup_name",new Field("backup_name","string","128",true,false ,default(System.String),false,"")},
-                {"old_version_db",new Field("old_version_db","int","",true,false ,(int)0,false,"")},
-                {"new_version_db",new Field("new_version_db","int","",true,false ,(int)0,false,"")},
+                {"id",new Field("id","string","5",true,true ,default(System.String),false,"")},
+                {"activo",new Field("activo","bool","",false,false ,false,false,"")},
+                {"ultimofolio",new Field("ultimofolio","long","",true,false ,(long)0,false,"")},
             
             };
             this.field = fields;
@@ -29,31 +31,31 @@ namespace welviza.entityframework.fael
         }
 
         ///<summary>
-        ///Campo:backup_name, Tipo:System.String
+        ///Campo:id, Tipo:System.String
         ///</summary> 
-        public System.String backup_name
+        public System.String id
         {
             get
             {
-                return fields["backup_name"].Value != null ? fields["backup_name"].Value.ToString() : null;
+                return fields["id"].Value != null ? fields["id"].Value.ToString() : null;
             }
-            set { fields["backup_name"].Value = value; }
+            set { fields["id"].Value = value; }
         }
         ///<summary>
-        ///Campo:old_version_db, Tipo:System.Int32
+        ///Campo:activo, Tipo:System.Boolean
         ///</summary> 
-        public System.Int32 old_version_db
+        public System.Boolean activo
         {
-            get { return Convert.ToInt32(fields["old_version_db"].Value); }
-            set { fields["old_version_db"].Value = value; }
+            get { return Convert.ToBoolean(fields["activo"].Value); }
+            set { fields["activo"].Value = value; }
         }
         ///<summary>
-        ///Campo:new_version_db, Tipo:System.Int32
+        ///Campo:ultimofolio, Tipo:System.Int64
         ///</summary> 
-        public System.Int32 new_version_db
+        public System.Int64 ultimofolio
         {
-            get { return Convert.ToInt32(fields["new_version_db"].Value); }
-            set { fields["new_version_db"].Value = value; }
+            get { return Convert.ToInt64(fields["ultimofolio"].Value); }
+            set { fields["ultimofolio"].Value = value; }
         }
 
         public int sys_pk { get { return IdField; } }
@@ -63,11 +65,11 @@ namespace welviza.entityframework.fael
         public bool sys_deleted { get { return LogicalDeleteField; } }
         public string TableName { get { return base.TableName; } }
 
-        public updates Copy()
+        public serie Copy()
         {
             try
             {
-                var clon = new updates();
+                var clon = new serie();
                 Type tClon = this.GetType();
                 PropertyInfo[] piClon = tClon.GetProperties();
                 foreach (var p1 in piClon)
@@ -92,5 +94,40 @@ namespace welviza.entityframework.fael
                 throw;
             }
         }
-    }	
+		
+		 public int new_sys_pk { get; set; }
+
+        ///<summary>
+        ///Campo:DocumentoIngreso, Tipo:System.Boolean
+        ///</summary> 
+        public System.Boolean DocumentoIngreso
+        {
+            get;
+            set;
+        }
+        ///<summary>
+        ///Campo:DocumentoNC, Tipo:System.Boolean
+        ///</summary> 
+        public System.Boolean DocumentoNC
+        {
+            get;
+            set;
+        }
+        ///<summary>
+        ///Campo:DocumentoPago, Tipo:System.Boolean
+        ///</summary> 
+        public System.Boolean DocumentoPago
+        {
+            get;
+            set;
+        }
+
+    }
+
+	public class serie_validations
+	{
+		[StringLength(5, ErrorMessage = "El campo ha sobrepasado los caracteres permitidos (5)")]
+		[Required(ErrorMessage="Por favor indique la serie")]
+		public string id { get; set; }
+	}
 }
