@@ -98,6 +98,12 @@ namespace fael.Tests
             Principal.Abrir(f =>
             {
                 frmComprobante fc = Principal.Documento<frmComprobante>(f);
+                // La lista pone la agrupación guardada al cargarse, que puede llegar después que la ventana principal.
+                for (int i = 0; i < 30 && Principal.Lista(fc).MasterGridViewTemplate.GroupByExpressions.Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
                 grupos = string.Join(",", Principal.Lista(fc).MasterGridViewTemplate.GroupByExpressions.Select(g => g.SelectFields[0].FieldName + ":" + g.SelectFields[0].HeaderText));
                 Principal.Lista(fc).MasterGridViewTemplate.GroupByExpressions.Clear();
             }, false);

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace fael.Tests
@@ -36,13 +37,16 @@ namespace fael.Tests
             }
         }
 
-        /// <summary>Lo recibido hasta ahora (espera a que llegue el texto indicado).</summary>
+        /// <summary>
+        /// Lo recibido hasta ahora (espera a que llegue el texto indicado, buscado también con las
+        /// líneas b'…' del servidor unidas).
+        /// </summary>
         public string Recibido(string esperado)
         {
             for (int i = 0; i < 50; i++)
             {
                 lock (salida)
-                    if (salida.ToString().Contains(esperado))
+                    if (salida.ToString().Contains(esperado) || Regex.Replace(salida.ToString(), "'\\s*b'", "").Contains(esperado))
                         break;
                 Thread.Sleep(100);
             }

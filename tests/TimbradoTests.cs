@@ -134,7 +134,7 @@ namespace fael.Tests
                     // Un segundo aviso en la misma sesión lleva el folio fiscal de su comprobante.
                     Cancelar(fc, otro.sys_pk, "02", "");
                     string cuerpo = Convert.ToBase64String(Encoding.UTF8.GetBytes(new GlobalConfig(driver, new password(), "").MensajeC.Replace("@uuid", Leer(otro.sys_pk).folioSAT)));
-                    Assert.Contains(cuerpo, System.Text.RegularExpressions.Regex.Replace(smtp.Recibido(cuerpo.Substring(cuerpo.Length - 16)), "'\\s*b'", ""));
+                    Assert.Contains(cuerpo, System.Text.RegularExpressions.Regex.Replace(smtp.Recibido(cuerpo), "'\\s*b'", ""));
 
                     Ui.Menu(f, "btnCancelaciones");
                     dlgCancelaciones pendientes = Principal.Documento<dlgCancelaciones>(f);
