@@ -95,8 +95,7 @@ namespace eReporting.Viewer.Dialog
                 // A null resolver means DTDs and external entities named in the file are never
                 // fetched while it is parsed.
                 xDocument.XmlResolver = null;
-                string Xml = File.ReadAllText(PathXml);
-                xDocument.InnerXml = Xml;
+                xDocument.InnerXml = File.ReadAllText(PathXml);
 
                 return BuildDialog(xDocument, dvr);
             }
