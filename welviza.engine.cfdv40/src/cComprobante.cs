@@ -298,7 +298,7 @@ namespace welviza.engine.cfdv40
                         traslado.Impuesto = c_Impuesto.Item002;
                         traslado.TipoFactor = c_TipoFactor.Exento;
                         decimal valor = 0;
-                        traslado.TasaOCuota = Convert.ToDecimal(0).ToString(formatoTasa);
+                        traslado.TasaOCuota = decimal.Zero.ToString(formatoTasa);
                         traslado.Importe = Math.Round(valor, Decimales);
                         if (esMXN)
                             traslado.Importe = Math.Round(valor, decimalmxn);
@@ -342,22 +342,22 @@ namespace welviza.engine.cfdv40
                 // retention appears only in the total, never as its own node.
                 if (cfd.retisr > decimal.Zero)
                 {
-                    ComprobanteImpuestosRetencion description = new ComprobanteImpuestosRetencion();
-                    description.Impuesto = c_Impuesto.Item001;
-                    description.Importe = Math.Round(cfd.retisr, Decimales);
+                    ComprobanteImpuestosRetencion retencion = new ComprobanteImpuestosRetencion();
+                    retencion.Impuesto = c_Impuesto.Item001;
+                    retencion.Importe = Math.Round(cfd.retisr, Decimales);
                     if (esMXN)
-                        description.Importe = Math.Round(cfd.retisr, decimalmxn);
-                    impretenciones.Add(description);
+                        retencion.Importe = Math.Round(cfd.retisr, decimalmxn);
+                    impretenciones.Add(retencion);
                 }
 
                 if (cfd.retiva > decimal.Zero)
                 {
-                    ComprobanteImpuestosRetencion description = new ComprobanteImpuestosRetencion();
-                    description.Impuesto = c_Impuesto.Item002;
-                    description.Importe = Math.Round(cfd.retiva, Decimales);
+                    ComprobanteImpuestosRetencion retencion = new ComprobanteImpuestosRetencion();
+                    retencion.Impuesto = c_Impuesto.Item002;
+                    retencion.Importe = Math.Round(cfd.retiva, Decimales);
                     if (esMXN)
-                        description.Importe = Math.Round(cfd.retiva, decimalmxn);
-                    impretenciones.Add(description);
+                        retencion.Importe = Math.Round(cfd.retiva, decimalmxn);
+                    impretenciones.Add(retencion);
                 }
 
                 if (impretenciones.Count > 0)
@@ -712,12 +712,12 @@ namespace welviza.engine.cfdv40
                                     // The payment-level transfer nodes are keyed by the formatted
                                     // rate string, the tax and the factor type. Matching documents
                                     // add their base and amount into the same node.
-                                    var psdp16 = ltraslado
+                                    var psdpExistente = ltraslado
                                         .Where(x => x.TasaOCuotaP == trasladodr.TasaOCuotaDR && x.ImpuestoP == trasladodr.ImpuestoDR && x.TipoFactorP == trasladodr.TipoFactorDR)
                                         .FirstOrDefault();
 
 
-                                    if (psdp16 == null)
+                                    if (psdpExistente == null)
                                     {
                                         PagosPagoImpuestosPTrasladoP psdp = new PagosPagoImpuestosPTrasladoP();
                                         psdp.BaseP = trasladodr.BaseDR;
@@ -731,8 +731,8 @@ namespace welviza.engine.cfdv40
                                     }
                                     else
                                     {
-                                        psdp16.BaseP += trasladodr.BaseDR;
-                                        psdp16.ImporteP += trasladodr.ImporteDR;
+                                        psdpExistente.BaseP += trasladodr.BaseDR;
+                                        psdpExistente.ImporteP += trasladodr.ImporteDR;
                                     }
 
                                 }
