@@ -48,7 +48,7 @@ namespace fael.Tests
         {
             string carpeta = Path.Combine(Path.GetTempPath(), "fael_cnn_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(carpeta);
-            cConections c = new cConections("FaEl", cConections.TypeDB.Sqlite, carpeta);
+            cConections c = new cConections("FaEl", cConections.TypeDB.SQLite, carpeta);
             Assert.True(c.createConnection("AAA010101AAA - Uno", "", "", "", "AAA010101AAA", false));
 
             cConections otra = new cConections("FaEl", cConections.TypeDB.SQLite, carpeta);
@@ -58,7 +58,7 @@ namespace fael.Tests
             Assert.Equal("AAA010101AAA", otra.sDataBase);
 
             Assert.True(otra.deleteNode("AAA010101AAA - Uno"));
-            Assert.False(new cConections("FaEl", cConections.TypeDB.Sqlite, carpeta).connectionExist("AAA010101AAA - Uno"));
+            Assert.False(new cConections("FaEl", cConections.TypeDB.SQLite, carpeta).connectionExist("AAA010101AAA - Uno"));
         }
 
         [Fact]

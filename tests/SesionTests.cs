@@ -83,7 +83,7 @@ namespace fael.Tests
             string minusculas = Path.Combine(destino, rfc.ToLower() + " - Tienda Nueva.sqlite");
             File.Move(exportado, minusculas);
             File.Delete(archivo);
-            cConections cnn = new cConections("FaEl", cConections.TypeDB.Sqlite, repo);
+            cConections cnn = new cConections("FaEl", cConections.TypeDB.SQLite, repo);
             cnn.deleteNode(rfc + " - Tienda Nueva");
 
             Ui.Ejecutar(() =>

@@ -16,9 +16,7 @@ namespace eConnections
         {
             MySQL = 1,
             SQLServer = 2,
-            Sqlserver = SQLServer,
             SQLite = 3,
-            Sqlite = SQLite,
             Firebird = 4
         }
 

@@ -127,7 +127,7 @@ namespace welviza.engine.fael
             return "";
         }
 
-        public static eConnections.cConections.TypeDB TipoBD = eConnections.cConections.TypeDB.Sqlserver;
+        public static eConnections.cConections.TypeDB TipoBD = eConnections.cConections.TypeDB.SQLServer;
         public static string pathrepository = String.Empty;
         /// <summary>
         /// This is computed on each access, and FromApp below captures it once at type

@@ -189,7 +189,7 @@ namespace welviza.ui.fael.session
             this.PathQueries = PathQueries;
             this.PathCommands = PathCommands;
 
-            cCnn = new eConnections.cConections(AppName_, eConnections.cConections.TypeDB.Sqlite, PathRepositorio);
+            cCnn = new eConnections.cConections(AppName_, eConnections.cConections.TypeDB.SQLite, PathRepositorio);
 
             this.pwd = pwd;            
         }        
