@@ -11,7 +11,7 @@ namespace Welviza.Driver.Core
             /// Features.CommandType tells a driver whether the command text is a catalog query id,
             /// raw SQL or a stored procedure name.
             /// </summary>
-            QueryID, CommandText, StoreProcedure, Text = CommandText, AutoComplete = CommandText
+            QueryID, CommandText, StoreProcedure
         }
 
         /// <summary>

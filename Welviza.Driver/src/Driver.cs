@@ -178,7 +178,7 @@ namespace Welviza.Driver
 		/// overload, because C# prefers the candidate that needs no optional argument filled in.
 		/// Such calls therefore use the constructor's default command type, not Text.
 		/// </summary>
-		public int Execute(string command, Core.Features.CommandType commandType = Core.Features.CommandType.Text)
+		public int Execute(string command, Core.Features.CommandType commandType = Core.Features.CommandType.CommandText)
 		{
 			return model.Execute(command, commandType);
 		}

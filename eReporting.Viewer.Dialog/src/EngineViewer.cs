@@ -334,7 +334,7 @@ namespace eReporting.Viewer.Dialog
                 // empty SQL falls back to the fixed Items list.
                 if (SQL != "")
                 {
-                    DataTable data = driver.DataTable(SQL, par, Welviza.Driver.Core.Features.CommandType.Text);
+                    DataTable data = driver.DataTable(SQL, par, Welviza.Driver.Core.Features.CommandType.CommandText);
                     // A null table counts as failure and carries the driver's own message. Like
                     // every error here, it ends in stLastError and leaves the list empty instead
                     // of stopping the build.

@@ -313,7 +313,7 @@ namespace welviza.engine.fael
                     // value is stored as an empty string.
                     string idSql = (id ?? "").Replace("'", "''");
                     string valueSql = (value ?? "").Replace("'", "''");
-                    driver.Execute("INSERT INTO cfgMain VALUES ('" + idSql + "','" + valueSql + "')", Welviza.Driver.Core.Features.CommandType.AutoComplete);
+                    driver.Execute("INSERT INTO cfgMain VALUES ('" + idSql + "','" + valueSql + "')", Welviza.Driver.Core.Features.CommandType.CommandText);
                     return true;
                 }
 
