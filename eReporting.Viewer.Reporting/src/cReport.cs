@@ -109,10 +109,7 @@ namespace eReporting.Viewer.Reporting
             ShowReport, //0
             Print, //1
             SaveAS, //2
-            ShowInContainer, //3
-            preview = ShowReport,
-            show = ShowInContainer,
-            export = SaveAS
+            ShowInContainer //3
         };
 
         /// <summary>

@@ -415,14 +415,14 @@ namespace welviza.ui.fael.catalogs.Comprobantes
             string xmlc = cFunctions.FromBase64(xml);
             if (Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["itipocfdi"].Value) == 1)
             {
-                if(!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(this.GlobalConfig.Version,emisor.rutaformato,GlobalConfig.ImprimeDomicilio),cReport.Action.preview,Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value),null,"","", null,"",xmlc))
+                if(!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(this.GlobalConfig.Version,emisor.rutaformato,GlobalConfig.ImprimeDomicilio),cReport.Action.ShowReport,Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value),null,"","", null,"",xmlc))
                 {
                     cFunctions.msg(Report.stLastError, MessageBoxIcon.Hand);
                 }
             }
             else
             {
-                if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(this.GlobalConfig.Version, ""), cReport.Action.preview, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, "", "", null, "",xmlc))
+                if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(this.GlobalConfig.Version, ""), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, "", "", null, "",xmlc))
                 {
                     cFunctions.msg(Report.stLastError, MessageBoxIcon.Hand);
                 }
@@ -523,19 +523,19 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                 {
                     case cConfig.TipoCFDI.Comprobante:
                     case cConfig.TipoCFDI.NotaCredito:
-                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio),cReport.Action.show,Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value),param,"","",this.Contenedor.Panel2,"",xmlc))
+                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio),cReport.Action.ShowInContainer,Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value),param,"","",this.Contenedor.Panel2,"",xmlc))
                         {
                             cFunctions.msg(this.Report.stLastError, MessageBoxIcon.Hand);
                         }
                         break;
                     case cConfig.TipoCFDI.Cartaporte:
-                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(version, ""), cReport.Action.show, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, "", "", this.Contenedor.Panel2, "", xmlc))
+                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(version, ""), cReport.Action.ShowInContainer, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, "", "", this.Contenedor.Panel2, "", xmlc))
                         {
                             cFunctions.msg(this.Report.stLastError, MessageBoxIcon.Hand);
                         }
                         break;
                     case cConfig.TipoCFDI.CFDIPagos:
-                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.show, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, "", "", this.Contenedor.Panel2, "", xmlc))
+                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.ShowInContainer, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, "", "", this.Contenedor.Panel2, "", xmlc))
                         {
                             cFunctions.msg(this.Report.stLastError, MessageBoxIcon.Hand);
                         }
@@ -696,21 +696,21 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                     {
                         case cConfig.TipoCFDI.Comprobante:
                         case cConfig.TipoCFDI.NotaCredito:
-                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.export, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "", xmlc))
+                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
                             }
                             break;
                         case cConfig.TipoCFDI.Cartaporte:
-                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.export, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, tempPath, null, "", xmlc))
+                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
                             }
                             break;
                         case cConfig.TipoCFDI.CFDIPagos:
-                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.export, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "", xmlc))
+                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
@@ -1523,21 +1523,21 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                     {
                         case cConfig.TipoCFDI.Comprobante:
                         case cConfig.TipoCFDI.NotaCredito:
-                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.export, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "",xmlc))
+                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "",xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
                             }
                             break;
                         case cConfig.TipoCFDI.Cartaporte:
-                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.export, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, tempPath, null, "", xmlc))
+                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
                             }
                             break;
                         case cConfig.TipoCFDI.CFDIPagos:
-                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version, GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.export, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "",xmlc))
+                            if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version, GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "",xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
@@ -1671,21 +1671,21 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                 {
                     case cConfig.TipoCFDI.Comprobante:
                     case cConfig.TipoCFDI.NotaCredito:
-                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.preview, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, "", null, "", xmlc))
+                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, "", null, "", xmlc))
                         {
                             cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                             return;
                         }
                         break;
                     case cConfig.TipoCFDI.Cartaporte:
-                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.preview, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, "", null, "", xmlc))
+                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, "", null, "", xmlc))
                         {
                             cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                             return;
                         }
                         break;
                     case cConfig.TipoCFDI.CFDIPagos:
-                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.preview, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, "", null, "", xmlc))
+                        if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, "", null, "", xmlc))
                         {
                             cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                             return;
