@@ -21,10 +21,6 @@ namespace welviza.engine.fael
             NotaCredito = 3,
             Pago = 4,
             Cancelaciones = 98,
-            Comprobante = Ingreso,
-            Cartaporte = CartaPorte,
-            CFDIPagos = Pago,
-            cancelaciones = Cancelaciones
         }
 
         public enum TipoCartaPorte

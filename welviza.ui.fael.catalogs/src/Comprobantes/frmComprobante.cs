@@ -521,20 +521,20 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                     }
                 switch (tipoCFDI)
                 {
-                    case cConfig.TipoCFDI.Comprobante:
+                    case cConfig.TipoCFDI.Ingreso:
                     case cConfig.TipoCFDI.NotaCredito:
                         if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio),cReport.Action.ShowInContainer,Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value),param,"","",this.Contenedor.Panel2,"",xmlc))
                         {
                             cFunctions.msg(this.Report.stLastError, MessageBoxIcon.Hand);
                         }
                         break;
-                    case cConfig.TipoCFDI.Cartaporte:
+                    case cConfig.TipoCFDI.CartaPorte:
                         if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(version, ""), cReport.Action.ShowInContainer, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, "", "", this.Contenedor.Panel2, "", xmlc))
                         {
                             cFunctions.msg(this.Report.stLastError, MessageBoxIcon.Hand);
                         }
                         break;
-                    case cConfig.TipoCFDI.CFDIPagos:
+                    case cConfig.TipoCFDI.Pago:
                         if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.ShowInContainer, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, "", "", this.Contenedor.Panel2, "", xmlc))
                         {
                             cFunctions.msg(this.Report.stLastError, MessageBoxIcon.Hand);
@@ -570,7 +570,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                 string texto = "";
                 string retenidos = "";
                 string trasladados = "";
-                if (iTipoCfdi == (int)cConfig.TipoCFDI.CFDIPagos)
+                if (iTipoCfdi == (int)cConfig.TipoCFDI.Pago)
                     texto = "Total de pago: " + total.ToString(this.GlobalConfig.formatoMoneda);
                 else
                 {
@@ -694,7 +694,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                         }
                     switch (tipoCFDI)
                     {
-                        case cConfig.TipoCFDI.Comprobante:
+                        case cConfig.TipoCFDI.Ingreso:
                         case cConfig.TipoCFDI.NotaCredito:
                             if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "", xmlc))
                             {
@@ -702,14 +702,14 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                                 return;
                             }
                             break;
-                        case cConfig.TipoCFDI.Cartaporte:
+                        case cConfig.TipoCFDI.CartaPorte:
                             if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
                             }
                             break;
-                        case cConfig.TipoCFDI.CFDIPagos:
+                        case cConfig.TipoCFDI.Pago:
                             if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
@@ -1521,7 +1521,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                         }
                     switch (tipoCFDI)
                     {
-                        case cConfig.TipoCFDI.Comprobante:
+                        case cConfig.TipoCFDI.Ingreso:
                         case cConfig.TipoCFDI.NotaCredito:
                             if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "",xmlc))
                             {
@@ -1529,14 +1529,14 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                                 return;
                             }
                             break;
-                        case cConfig.TipoCFDI.Cartaporte:
+                        case cConfig.TipoCFDI.CartaPorte:
                             if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, tempPath, null, "", xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                                 return;
                             }
                             break;
-                        case cConfig.TipoCFDI.CFDIPagos:
+                        case cConfig.TipoCFDI.Pago:
                             if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version, GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.SaveAS, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, tempPath, null, "",xmlc))
                             {
                                 cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
@@ -1583,12 +1583,12 @@ namespace welviza.ui.fael.catalogs.Comprobantes
         }
         private void btnNewComprobante_Click(object sender, EventArgs e)
         {
-            this.controlAdd(welviza.engine.fael.cConfig.TipoCFDI.Comprobante);
+            this.controlAdd(welviza.engine.fael.cConfig.TipoCFDI.Ingreso);
         }
 
         private void btnNewCartaPorte_Click(object sender, EventArgs e)
         {
-            this.controlAdd(cConfig.TipoCFDI.Cartaporte);
+            this.controlAdd(cConfig.TipoCFDI.CartaPorte);
         }
 
         private void tsPreview_Click(object sender, EventArgs e)
@@ -1669,7 +1669,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                     }
                 switch (tipoCFDI)
                 {
-                    case cConfig.TipoCFDI.Comprobante:
+                    case cConfig.TipoCFDI.Ingreso:
                     case cConfig.TipoCFDI.NotaCredito:
                         if (!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(version,emisor.rutaformato, this.GlobalConfig.ImprimeDomicilio), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, "", null, "", xmlc))
                         {
@@ -1677,14 +1677,14 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                             return;
                         }
                         break;
-                    case cConfig.TipoCFDI.Cartaporte:
+                    case cConfig.TipoCFDI.CartaPorte:
                         if (!this.Report.EjecutarReporte(cConfig.RutaFormatoCartaPorte(GlobalConfig.Version, ""), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), null, archivo, "", null, "", xmlc))
                         {
                             cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
                             return;
                         }
                         break;
-                    case cConfig.TipoCFDI.CFDIPagos:
+                    case cConfig.TipoCFDI.Pago:
                         if (!this.Report.EjecutarReporte(cConfig.RutaFormatoPago(version,GlobalConfig.PlantillaCFDIPago, this.GlobalConfig.ImprimeDomicilio), cReport.Action.ShowReport, Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value), param, archivo, "", null, "", xmlc))
                         {
                             cFunctions.msg("Error al generar representación impresa." + Environment.NewLine + this.Report.stLastError, MessageBoxIcon.Hand);
@@ -1719,12 +1719,12 @@ namespace welviza.ui.fael.catalogs.Comprobantes
 
         private void btnComprobantePago_Click(object sender, EventArgs e)
         {
-            this.controlAdd(welviza.engine.fael.cConfig.TipoCFDI.CFDIPagos);
+            this.controlAdd(welviza.engine.fael.cConfig.TipoCFDI.Pago);
         }
 
         private void btnCancelaciones_Click(object sender, EventArgs e)
         {
-            this.controlAdd(welviza.engine.fael.cConfig.TipoCFDI.cancelaciones);
+            this.controlAdd(welviza.engine.fael.cConfig.TipoCFDI.Cancelaciones);
         }
         /// <summary>
         /// Opens the editor with an unsaved copy of the selected comprobante. Payment receipts
@@ -1745,7 +1745,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
                      return;
                 }
                 //  Si es complemento de pago no se permite
-                if (Convert.ToInt16(this.dtgFacturas.CurrentRow.Cells["itipocfdi"].Value) == (int)cConfig.TipoCFDI.CFDIPagos)
+                if (Convert.ToInt16(this.dtgFacturas.CurrentRow.Cells["itipocfdi"].Value) == (int)cConfig.TipoCFDI.Pago)
                 {
                     welviza.engine.fael.cFunctions.msg("Por favor seleccione un comprobante diferente a Pago.", MessageBoxIcon.Information);
                     return;
