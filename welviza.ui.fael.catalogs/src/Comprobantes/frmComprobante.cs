@@ -413,7 +413,7 @@ namespace welviza.ui.fael.catalogs.Comprobantes
             else
                 xml = this.dtgFacturas.CurrentRow.Cells["xmlcfdi64"].Value.ToString();
             string xmlc = cFunctions.FromBase64(xml);
-            if (Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["itipocfdi"].Value) == 1)
+            if (Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["itipocfdi"].Value) == (int)cConfig.TipoCFDI.Ingreso)
             {
                 if(!this.Report.EjecutarReporte(cConfig.RutaFormatoXML(this.GlobalConfig.Version,emisor.rutaformato,GlobalConfig.ImprimeDomicilio),cReport.Action.ShowReport,Convert.ToInt32(this.dtgFacturas.CurrentRow.Cells["sys_pk"].Value),null,"","", null,"",xmlc))
                 {
