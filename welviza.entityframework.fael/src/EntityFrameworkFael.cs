@@ -68,7 +68,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["codigo"].Value = value; ;
+            this.fields["codigo"].Value = value;
             }
         }
 
@@ -83,7 +83,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["nombre"].Value = value; ;
+            this.fields["nombre"].Value = value;
             }
         }
 
@@ -97,7 +97,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["idomicilio"].Value = value; ;
+            this.fields["idomicilio"].Value = value;
             }
         }
         public string telefono1
@@ -111,7 +111,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["telefono1"].Value = value; ;
+            this.fields["telefono1"].Value = value;
             }
         }
 
@@ -126,7 +126,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["telefono2"].Value = value; ;
+            this.fields["telefono2"].Value = value;
             }
         }
 
@@ -141,7 +141,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["telefono3"].Value = value; ;
+            this.fields["telefono3"].Value = value;
             }
         }
 
@@ -156,7 +156,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["email"].Value = value; ;
+            this.fields["email"].Value = value;
             }
         }
 
@@ -171,7 +171,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["rfc"].Value = value; ;
+            this.fields["rfc"].Value = value;
             }
         }
 
@@ -186,7 +186,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["notas"].Value = value; ;
+            this.fields["notas"].Value = value;
             }
         }
 
@@ -201,7 +201,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["clv_usocfdi"].Value = value; ;
+            this.fields["clv_usocfdi"].Value = value;
             }
         }
 
@@ -216,7 +216,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["desc_usocfdi"].Value = value; ;
+            this.fields["desc_usocfdi"].Value = value;
             }
         }
 
@@ -231,7 +231,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["clvRegimenFiscal"].Value = value; ;
+            this.fields["clvRegimenFiscal"].Value = value;
             }
         }
 
@@ -246,7 +246,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["RegimenFiscal"].Value = value; ;
+            this.fields["RegimenFiscal"].Value = value;
             }
         }
 
@@ -408,7 +408,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["EsTraslado"].Value = value; ;
+            this.fields["EsTraslado"].Value = value;
             }
         }
 
@@ -422,7 +422,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["Base"].Value = value; ;
+            this.fields["Base"].Value = value;
             }
         }
 
@@ -437,7 +437,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["Impuesto"].Value = value; ;
+            this.fields["Impuesto"].Value = value;
             }
         }
 
@@ -452,7 +452,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["TipoFactor"].Value = value; ;
+            this.fields["TipoFactor"].Value = value;
             }
         }
 
@@ -464,7 +464,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["TasaCuota"].Value = value; ;
+            this.fields["TasaCuota"].Value = value;
             }
         }
 
@@ -476,7 +476,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["Importe"].Value = value; ;
+            this.fields["Importe"].Value = value;
             }
         }
 
@@ -490,7 +490,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["FK_DetallePago"].Value = value; ;
+            this.fields["FK_DetallePago"].Value = value;
             }
         }
 
@@ -630,7 +630,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["calle"].Value = value; ;
+            this.fields["calle"].Value = value;
             }
         }
 
@@ -643,7 +643,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["pais"].Value = value; ;
+            this.fields["pais"].Value = value;
             }
         }
 
@@ -655,7 +655,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["estado"].Value = value; ;
+            this.fields["estado"].Value = value;
             }
         }
 
@@ -667,7 +667,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["municipio"].Value = value; ;
+            this.fields["municipio"].Value = value;
             }
         }
 
@@ -682,7 +682,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["localidad"].Value = value; ;
+            this.fields["localidad"].Value = value;
             }
         }
 
@@ -697,7 +697,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["colonia"].Value = value; ;
+            this.fields["colonia"].Value = value;
             }
         }
 
@@ -712,7 +712,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["codigopostal"].Value = value; ;
+            this.fields["codigopostal"].Value = value;
             }
         }
 
@@ -727,7 +727,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["nInterior"].Value = value; ;
+            this.fields["nInterior"].Value = value;
             }
         }
 
@@ -742,7 +742,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["nExterior"].Value = value; ;
+            this.fields["nExterior"].Value = value;
             }
         }
 
@@ -757,7 +757,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["referencia"].Value = value; ;
+            this.fields["referencia"].Value = value;
             }
         }
 
@@ -897,7 +897,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["rfc"].Value = value; ;
+            this.fields["rfc"].Value = value;
             }
         }
 
@@ -912,7 +912,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["nombre"].Value = value; ;
+            this.fields["nombre"].Value = value;
             }
         }
 
@@ -927,7 +927,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["password"].Value = value; ;
+            this.fields["password"].Value = value;
             }
         }
 
@@ -942,7 +942,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["nombre_fiscal"].Value = value; ;
+            this.fields["nombre_fiscal"].Value = value;
             }
         }
 
@@ -954,7 +954,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["idomicilio"].Value = value; ;
+            this.fields["idomicilio"].Value = value;
             }
         }
 
@@ -966,7 +966,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["idomicilioexpedicion"].Value = value; ;
+            this.fields["idomicilioexpedicion"].Value = value;
             }
         }
 
@@ -978,7 +978,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["domicilioi"].Value = value; ;
+            this.fields["domicilioi"].Value = value;
             }
         }
 
@@ -992,7 +992,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["regimen"].Value = value; ;
+            this.fields["regimen"].Value = value;
             }
         }
 
@@ -1004,7 +1004,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["logo"].Value = value; ;
+            this.fields["logo"].Value = value;
             }
         }
 
@@ -1019,7 +1019,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["rutaformato"].Value = value; ;
+            this.fields["rutaformato"].Value = value;
             }
         }
 
@@ -1183,7 +1183,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["codigo"].Value = value; ;
+            this.fields["codigo"].Value = value;
             }
         }
 
@@ -1198,7 +1198,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["descripcion"].Value = value; ;
+            this.fields["descripcion"].Value = value;
             }
         }
 
@@ -1210,7 +1210,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["ipais"].Value = value; ;
+            this.fields["ipais"].Value = value;
             }
         }
 
@@ -1329,7 +1329,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["foliado"].Value = value; ;
+            this.fields["foliado"].Value = value;
             }
         }
 
@@ -1341,7 +1341,7 @@ namespace welviza.entityframework.fael
             }
             set
             {
-            this.fields["iserie"].Value = value; ;
+            this.fields["iserie"].Value = value;
             }
         }
 
