@@ -196,7 +196,7 @@ namespace welviza.engine.cfdv40.ui
             {
                 cUnidades u = (cUnidades)cmb.Tag;
                 cmb.Items.Add(new cUnidades(u.unidad, u.vunidad, u.factor));
-                cmb.SelectedItem = cmb.Items.Cast<cUnidades>().First(item => item.unidad == ((cUnidades)cmb.Tag).unidad); ;
+                cmb.SelectedItem = cmb.Items.Cast<cUnidades>().First(item => item.unidad == ((cUnidades)cmb.Tag).unidad);
             }
         }
         
