@@ -1,5 +1,5 @@
 // Sustituto (stand-in) de la interfaz COM base mshtml.IHTMLDocument, que no existe fuera de Windows;
-// IHTMLDocument2 (014) la extiende y nada llama a sus miembros.
+// IHTMLDocument2 (welviza.ui.controls) la extiende y nada llama a sus miembros.
 namespace mshtml
 {
     using System.Runtime.InteropServices;
