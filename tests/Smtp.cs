@@ -38,15 +38,15 @@ namespace fael.Tests
         }
 
         /// <summary>
-        /// Lo recibido hasta ahora (espera a que llegue el texto indicado, buscado también con las
-        /// líneas b'…' del servidor unidas).
+        /// Lo recibido hasta ahora (espera a que llegue el texto indicado, buscado con las líneas
+        /// b'…' del servidor unidas).
         /// </summary>
         public string Recibido(string esperado)
         {
             for (int i = 0; i < 50; i++)
             {
                 lock (salida)
-                    if (salida.ToString().Contains(esperado) || Regex.Replace(salida.ToString(), "'\\s*b'", "").Contains(esperado))
+                    if (Regex.Replace(salida.ToString(), "'\\s*b'", "").Contains(esperado))
                         break;
                 Thread.Sleep(100);
             }
